@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Buff_Pet_402 : Buff {
+
+    public Buff_Pet_402() {
+    }
+
+    public override Buff CreateBuff() {
+        return new Buff_Pet_402();
+    }
+
+    /// <summary>
+    /// Gives a 10% chance per color star to add the 星NUM2 buff before the base gold handling runs.
+    /// </summary>
+    public override void OnGold(Gift_Star gift, ref float gold) {
+        if (gift.IsColorStar && Random.Range(0f, 1f) < 0.1f) {
+            ownergo.buffctrl.AddBuff(GiftData.Gift_Type.星NUM2);
+        }
+        base.OnGold(gift, ref gold);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the texture that shows a skill's description.
+/// </summary>
+public class SkillDesc : MonoBehaviour {
+	public UITexture skillDesc;
+}
