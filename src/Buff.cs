@@ -18,7 +18,9 @@ public class Buff {
 		原地重生=8,
 		死亡接力=9,
 		死亡冲刺=10,
-		开局冲锋=11
+		开局冲锋=11,
+		重生=9001,		// 复活后的护盾 (Buff_9001_护盾3秒)
+		无敌导航内=9003	// 冲刺结束后的无敌1圈 (Buff_9003_无敌1圈)
 	}
     /// <summary>
     /// Prototype table keyed by buff id. Ids in the 1000s are the effects that a shop buff spawns,
@@ -64,6 +66,7 @@ public class Buff {
         {5301,new Buff_Pet_301()},
         {5302,new Buff_Pet_302()},
         {5304,new Buff_Pet_304()},
+        {5306,new Buff_Pet_306()},
         {5401,new Buff_Pet_401()},
         {5402,new Buff_Pet_402()},
         {5403,new Buff_Pet_403()},

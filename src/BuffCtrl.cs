@@ -272,7 +272,7 @@ public class BuffCtrl : MonoBehaviour
             {
                 continue;
             }
-            if (go.type != GoodType.机器人道具)
+            if (go.type != GoodList.GoodType.AddBuffAtStart)
             {continue; }
             Buff b = AddBuffImmediately((int)go.args[0]);  
             if (b != null)

@@ -122,7 +122,7 @@ public class Buff_1010_死亡冲刺 : Buff
     {
         yield return new WaitForSeconds(0.1f);
         ownergo.buffctrl.ClearBuff(false);
-        ownergo.Kill();
+        ownergo.Kill(false);
     }
     public override void OnRemove()
     {

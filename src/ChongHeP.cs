@@ -140,7 +140,7 @@ public class ChongHeP : MonoBehaviour {
     }
 
     /// <summary>
-    /// Fuses the current tier's materials. Needs a known tier, enough gold for the goods price and
+    /// Fuses the current tier's materials. Needs a known tier, enough diamonds for the price and
     /// every material slot filled.
     /// </summary>
     public void Hecheng()
@@ -160,7 +160,7 @@ public class ChongHeP : MonoBehaviour {
         }
 
 
-        if (PlayerInterface.GetGold() < GoodList.SellGoodList[id].priceGold)
+        if (PlayerInterface.GetJewel() < GoodList.SellGoodList[id].priceJewel)
         {
             UITongyong.Instance.UIMsg.Show("钻石不足", null);
             return;
@@ -190,7 +190,7 @@ public class ChongHeP : MonoBehaviour {
         object buylist = null;
         // id 0 (no tier shown) skips the purchase. The first pet in the returned list becomes the
         // result shown after the animation.
-        if (id > 0 && PlayerInterface.BuyItemRet(id, out buylist, ChongcailiaoData))
+        if (id > 0 && PlayerInterface.BuyItemRet(id, ref buylist, ChongcailiaoData))
         {
             List<PetSaveStruct> petlist = (List<PetSaveStruct>)buylist;
             newPT = petlist[0];

@@ -194,7 +194,7 @@ public class ChongItem : MonoBehaviour
             {
 
                 System.DateTime nextDT = new System.DateTime();
-                if (SaveStruct.GetTimeToGetGift(out nextDT))
+                if (SaveStruct.GetTimeToGetGift(ref nextDT))
                 {
                     AddGift.gameObject.SetActive(true);
 

@@ -37,7 +37,7 @@ public class Gift_Star : Gift
         get
         {
             // Depends on the colour-star values being consecutive in GiftType.
-            return GType >= LevelData.GiftType.彩星 && GType <= LevelData.GiftType.彩星7;
+            return GType >= LevelData.GiftType.星星1 && GType <= LevelData.GiftType.星星6;
         }
     }
 }

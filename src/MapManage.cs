@@ -1,5 +1,4 @@
 using UnityEngine;
-using MarchingBytes;
 
 /// <summary>
 /// Keeps an endless ground by placing map tiles from the active group around the tile under the

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LevelData;
+using static LevelData;
 public class PlayerCollisionCheck : MonoBehaviour
 {
     public AudioClip gift_tongyong;

@@ -1,7 +1,6 @@
  using System.Collections;
 using UnityEngine;
 using System;
-using JsonFx.Json;
 
 public class PlayerController : MonoBehaviour
 {
@@ -294,9 +293,9 @@ public class PlayerController : MonoBehaviour
 	{
 		if (PlayerInfo.IsDie) return false;
 		Buff b;
-		b = buffctrl.FindBuff( (int)Buff.BuffID.磁石);
+		b = buffctrl.FindBuff( (int)Buff.BuffID.磁铁);
 		if ( b != null && b.LifeSecondLeft < 3) { return true; }
-		b = buffctrl.FindBuff( (int)Buff.BuffID.巨石);
+		b = buffctrl.FindBuff( (int)Buff.BuffID.变大);
 		if ( b != null && b.LifeSecondLeft < 3) { return true; }
 		b = buffctrl.FindBuff( (int)Buff.BuffID.无敌导航内);
 		if ( b != null) { return true; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using JFTools;
+using static JFTools;
 
 [System.Serializable]
 public class PlayerProp {
@@ -235,6 +235,12 @@ public class PlayerAuth {
 	public string Channel { // 暂时没有用处....
 		get {
 			return PlayerInfo.ChannelID.ToString();
+		}
+	}
+
+	public string Platform { // 平台简称, 如 Lin
+		get {
+			return ((PlatFormName)UnityEngine.Application.platform).ToString();
 		}
 	}
 	

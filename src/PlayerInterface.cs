@@ -333,7 +333,7 @@ public static class PlayerInterface
 		GoodsTuijian.isUpdata = true;
 	}
 
-	public static bool DelBuyGood(int index, int count)
+	public static bool DelBuyGood(int index, int count = 1)
 	{
 		bool breturn = false;
 		for (int i = 0; i < PlayerInfo.Prop.buyGoodList.Count; ++i)

@@ -154,7 +154,7 @@ public class PlayerSave : MonoBehaviour
     {
         try
         {
-            byte[] ret = ZlibStream.CompressBuffer(byt, CompressionLevel.BestCompression);//先Zip压缩
+            byte[] ret = ZlibStream.CompressBuffer(byt);//先Zip压缩
             ret = DES_Encrypt(ret, PlayerInfo.Auth.Account);//再DES加密
             return Convert.ToBase64String(ret);//转为Base64编码
         }
@@ -555,7 +555,7 @@ public class PlayerSave : MonoBehaviour
     {
         get
         {
-            return "http://203.0.113.10/GameData/";
+            return (Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://203.0.113.10/") + "GameData/";
         }
     }
 

@@ -45,7 +45,7 @@ public class QuestMoxing : MonoBehaviour
             }
         }
 
-        if(MenuManage.Instance.nowState== MenuManage.MenuState.Menu
+        if(MenuManage.Instance.nowState== MenuManage.MenuState.Xuanren
             && PlayerInfo.Prop.FirstGame==true
             && PlayerInfo.Prop.GetTrainingFlgs(PlayerProp.jx任务)==false
             && isFinish==true)

@@ -262,7 +262,7 @@ public class UIJiesuanP : MonoBehaviour
         AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
         AndroidJavaObject uri = uriClass.CallStatic<AndroidJavaObject>("fromFile", file);
         intent.Call<AndroidJavaObject>("putExtra", "android.intent.extra.STREAM", uri);
-        AndroidActivity.Current().Call("startActivity", intent);
+        UITongyong.Current().Call("startActivity", intent);
     }
 
     /// <summary>

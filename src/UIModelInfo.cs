@@ -67,7 +67,7 @@ public class UIModelInfo : MonoBehaviour
 
         // SkillConfig is indexed by model id, so every model id needs an entry.
         Skill _skill = Skill.SkillConfig[_info.modelID];
-        if(_skill.type==SkillType.无技能)
+        if(_skill.type==Skill.SkillType.无效)
         {
             SkillButton.gameObject.SetActive(false);
         }

@@ -28,7 +28,7 @@ public class UISkillBar : MonoBehaviour {
 
     public void ShowBar()
     {
-        if (PlayerInfo.Player.skillctrl._skill.type == Skill.SkillType.None)
+        if (PlayerInfo.Player.skillctrl._skill.type == Skill.SkillType.无效)
         {
             gameObject.SetActive(false);
             haveskill = false;

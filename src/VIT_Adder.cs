@@ -20,8 +20,8 @@ public class VIT_Adder : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Adds one stamina point per VIT_AddCycleSec (600 s), up to VIT_Max. Does nothing until the
-    /// player is loaded.
+    /// Adds one stamina point per VIT_AddCycleSec (600 s) less the pets' VIT_RenewUp, up to
+    /// VIT_Max. Does nothing until the player is loaded.
     /// </summary>
     void CtrlVIT()
     {
@@ -39,12 +39,12 @@ public class VIT_Adder : MonoBehaviour {
         }
         int AddCycleSec = VIT_AddCycleSec - PlayerInfo.Prop.VIT_RenewUp;
         diff = (int)(JFTools.GetNowSecLong() - PlayerInfo.Prop.lastAddVIT); // 计算现在距离上次领经验多少秒
-        if (diff < VIT_AddCycleSec)
+        if (diff < AddCycleSec)
             return;
         // Example: diff 1500 s gives add 2, and lastAddVIT advances by 1200 s, keeping the 300 s
         // remainder toward the next point.
-        int add = diff / VIT_AddCycleSec; // 领取次数
-        PlayerInfo.Prop.lastAddVIT = PlayerInfo.Prop.lastAddVIT + add * VIT_AddCycleSec;
+        int add = diff / AddCycleSec; // 领取次数
+        PlayerInfo.Prop.lastAddVIT = PlayerInfo.Prop.lastAddVIT + add * AddCycleSec;
         //再计算添加多少VIT
         if (PlayerInfo.Prop.VIT < VIT_Max)
         {
