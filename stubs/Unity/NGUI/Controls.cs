@@ -1,5 +1,5 @@
 // Stand-ins for NGUI's input controls: UIToggle (value, radio groups, onChange), UIInput (value,
-// onChange), UIProgressBar and UISlider (value), and the scroll/drag pieces, which do nothing here.
+// onChange, onSubmit), UIProgressBar and UISlider (value), and the scroll/drag pieces, which do nothing here.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -53,6 +53,7 @@ public class UIInput : MonoBehaviour
 	public static UIInput current;
 	public int characterLimit;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
+	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	string mValue = "";
 
 	// Setting a different text fires onChange.

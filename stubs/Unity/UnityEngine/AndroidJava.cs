@@ -44,7 +44,6 @@ namespace UnityEngine
 
 		public T GetStatic<T>(string fieldName)
 		{
-			Log("GetStatic", fieldName, null);
 			if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity")
 				return (T)(object)new AndroidJavaObject(Activity);
 			return Result<T>(fieldName);
@@ -59,7 +58,7 @@ namespace UnityEngine
 
 		void Log(string kind, string member, object[] args)
 		{
-			Debug.Log("Android " + kind + " " + className + "." + member + (args == null ? "" : "(" + string.Join(", ", args) + ")"));
+			Debug.Log("Android " + kind + " " + className + "." + member + "(" + (args == null ? "" : string.Join(", ", args)) + ")");
 		}
 
 		// UnitySendMessage("SDK163", method, arg) from the Java side: delivered on the next frame.
