@@ -7,9 +7,8 @@ public class GoodsShop : GoodsPanel {
 	public void Start () {
 		Instance=this;
 		base.Start();
-		// Integer division: 10 boxes at 2x3 per page gives 10/6=1, so pageCount is the last page
-		// index, not a count.
-		pageCount=GoodsBoxlist.Count/((int)(PageGoodscount.x*PageGoodscount.y));
+		// The last page index, not a count: 10 boxes at 2x3 per page give (10-1)/6=1, and so do 12.
+		pageCount=(GoodsBoxlist.Count-1)/((int)(PageGoodscount.x*PageGoodscount.y));
 		UpdatePage();
 	}
 	

@@ -307,12 +307,12 @@ public class UIJiesuanP : MonoBehaviour
     }
 
     /// <summary>
-    /// Android and iOS use persistentDataPath; in the Windows editor "/Assets" is stripped to get
-    /// the project root.
+    /// Android and iOS use persistentDataPath, as do the platforms not named below; in the Windows
+    /// editor "/Assets" is stripped to get the project root.
     /// </summary>
     private string getJietuPath()
     {
-        string LocalPath = "位置路径";
+        string LocalPath = Application.persistentDataPath;
         string NamePath = "/jieytu.png";
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)//ANDROID
         {

@@ -191,9 +191,10 @@ public class UILvup : MonoBehaviour {
 			}
 			
 		}
-		// Refreshes with the level-up effect even when LevelUp returns false.
-		UpdateInfo(true);
+		// Refreshes with the level-up effect even when LevelUp returns false; the info panel first,
+		// so the next level's price is read afresh.
 		MenuManage.Instance.UI_Modelinfo.UpdateInfo();
+		UpdateInfo(true);
 	}
 	#endregion
 }

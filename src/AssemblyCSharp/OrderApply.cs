@@ -15,7 +15,7 @@ namespace AssemblyCSharp
 	{
 		private static readonly string GameId = "YOUR_GAME_ID";
 		private static readonly string ApiKey = "YOUR_API_KEY";	
-		private static readonly string ApplyOrderUrl = (Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://service.mkey.163.com/") + "mpay/games/" + GameId + "/orders";	
+		private static string ApplyOrderUrl { get { return (Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://service.mkey.163.com/") + "mpay/games/" + GameId + "/orders"; } }	
 
 		private static byte[] HmacSha1Sign(string key, string input)
 		{

@@ -13,6 +13,7 @@ public static class Program
             string line;
             while (!Driver.Done && (line = Console.In.ReadLine()) != null)
                 Driver.Exec(line);
+            Driver.Quit();
         }
         finally
         {

@@ -9,10 +9,9 @@ public static partial class Scenes
         Obj("Camera").AddComponent<Camera>();
         Obj("MenuManage").AddComponent<MenuManage>();
         Obj("StartMenuLightMap").AddComponent<StartMenuLightMap>();
-    }
-
-    static void BuildGame()
-    {
-        Obj("Camera").AddComponent<Camera>();
+        BuildMenuShop();
+        BuildMenuPets();
+        BuildMenuQuests();
+        BuildMenuCharacters();
     }
 }

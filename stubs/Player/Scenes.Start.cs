@@ -79,5 +79,6 @@ public static partial class Scenes
         var sdk = Child<SDK163>(root, "SDK163");
         ty.sdk163go = sdk;
         other.sdk163 = sdk;
+        BuildTopUp(shop, other);
     }
 }

@@ -34,6 +34,7 @@ public static partial class Scenes
         if (!Builders.TryGetValue(name, out builder))
             throw new ArgumentException("no scene named " + name);
         var before = new HashSet<Object>(Host.LiveObjects(typeof(Component)));
+        Debug.Log("Scene " + name);
         Host.BeginSceneBuild();
         try
         {

@@ -362,7 +362,8 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>The art is missing: a blank placeholder of the asked type (a GameObject prefab is a blank asset GameObject with an Animator).</summary>
-        public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+        /// <summary>Untyped, the game loads its pet models (chong/BB_&lt;id&gt;) and its share picture (jieytu, a texture).</summary>
+        public static Object Load(string path) { return Load(path, path == "jieytu" ? typeof(Texture2D) : typeof(GameObject)); }
         public static Object Load(string path, Type type)
         {
             string name = path == null ? "" : path.Substring(path.LastIndexOf('/') + 1);
