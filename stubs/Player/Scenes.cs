@@ -170,7 +170,7 @@ public static partial class Scenes
         for (Type t = type; t != null && t.Assembly == GameAssembly; t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (f.IsInitOnly || f.IsNotSerialized) continue;
+                if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                 if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
                 if (f.IsDefined(typeof(HideInInspector), false)) continue;
                 yield return f;
