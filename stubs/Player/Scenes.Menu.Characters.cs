@@ -1,8 +1,7 @@
 // Stands in for the Menu scene's character parts: the stage with the three character slots (UIModelCtrl,
 // UIModel, each with its model and lock) and the camera that looks at them, the button into the character
 // screen (ModelButton), the character info panel (UIModelInfo, with the skill picture), the level-up panel
-// (UILvup), the wallet (UIQianbao), the Go button with its stamina animation, the "not enough gold" box,
-// and the tutorial pages these open on the kept JiaoxueP (宠物, 技能, 升级, 体力).
+// (UILvup), the wallet (UIQianbao), the Go button with its stamina animation and the "not enough gold" box.
 using UnityEngine;
 
 public static partial class Scenes
@@ -111,20 +110,5 @@ public static partial class Scenes
             mm.Box_金币不足 = Child<UIPlayTween>(Obj("UIBox"), "Box_金币不足");
             Label(mm.Box_金币不足.gameObject, "Label", "金币不足");
         }
-
-        if (UITongyong.Instance == null) return;                 // MenuManage sends a bare Menu back to Start
-        JiaoxueP jx = UITongyong.Instance.UIJiaoxue;
-        TutorialPage(jx.宠物, "选个宠物跟着你，加成更多！");
-        TutorialPage(jx.技能, "点技能按钮看看这个角色的技能");
-        TutorialPage(jx.升级, "金币可以给角色升级，加成更高");
-        TutorialPage(jx.体力, "每次出发消耗1点体力，体力会随时间恢复");
-    }
-
-    /// <summary>Gives a tutorial page of the kept JiaoxueP its text and hides it, once (the root outlives the Menu).</summary>
-    static void TutorialPage(GameObject page, string text)
-    {
-        if (page == null || page.transform.childCount > 0) return;
-        Label(page, "Label", text);
-        page.SetActive(false);
     }
 }

@@ -13,5 +13,6 @@ public static partial class Scenes
         BuildMenuPets();
         BuildMenuQuests();
         BuildMenuCharacters();
+        BuildMenuPaihang();
     }
 }

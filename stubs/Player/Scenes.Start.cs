@@ -1,5 +1,6 @@
 // Stands in for the Start scene: the UITongyong interface root (kept across scenes), the sign-in object,
 // the save loader, the Lua loader, the intro and the loops that keep running in the later scenes.
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -73,6 +74,13 @@ public static partial class Scenes
         ty.UIWebWaiting = waiting;
 
         ty.UIJiaoxue = Child<JiaoxueP>(root, "JiaoxueP");
+        // Its help pages (art in the game) start hidden; each shows its name.
+        foreach (FieldInfo page in typeof(JiaoxueP).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            GameObject go = Obj(page.Name, ty.UIJiaoxue.gameObject, false);
+            Label(go, "Label", "教学 " + page.Name);
+            page.SetValue(ty.UIJiaoxue, go);
+        }
         ty.SoundQian = Child<UIPlaySound>(root, "SoundQian");
 
         // The Android bridge sends loginSuccessCallback to the object of this name.
