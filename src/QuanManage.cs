@@ -209,8 +209,8 @@ public class QuanManage : MonoBehaviour
 
     void Update()
     {
-        // compress null
-        while (giftsGO.Remove(null)) ;
+        // compress null (destroyed gifts too: they only equal null through Object's ==)
+        giftsGO.RemoveAll(g => g == null);
 
         for (int i = 0; i < giftsGO.Count; i++)
         {

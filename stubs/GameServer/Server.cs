@@ -79,11 +79,15 @@ namespace GameServer
                 catch (Exception e) { status = 500; answer = e.Message; }
                 if (answer == null) { status = 404; answer = "not found"; }
                 byte[] b = Encoding.UTF8.GetBytes(answer);
-                ctx.Response.StatusCode = status;
-                ctx.Response.ContentType = "text/plain; charset=utf-8";
-                ctx.Response.ContentLength64 = b.Length;
-                ctx.Response.OutputStream.Write(b, 0, b.Length);
-                ctx.Response.Close();
+                try
+                {
+                    ctx.Response.StatusCode = status;
+                    ctx.Response.ContentType = "text/plain; charset=utf-8";
+                    ctx.Response.ContentLength64 = b.Length;
+                    ctx.Response.OutputStream.Write(b, 0, b.Length);
+                    ctx.Response.Close();
+                }
+                catch (Exception) { }           // Stop closed the listener, or the client went, meanwhile
             }
         }
 

@@ -39,17 +39,24 @@ public class RunTests
     /// <summary>From the menu: Go on the character screen, the loading, the countdown, up to the launch.</summary>
     public static void StartRun()
     {
-        if (!Driver.Exec("tap MenuManage.Go"))
+        ToCountdown();
+        Until(() => PlayerInfo.IsStart, 150);
+    }
+
+    /// <summary>From the menu: Go on the character screen and the loading, up to the countdown (the start offer is shown).</summary>
+    public static void ToCountdown()
+    {
+        if (MenuManage.Instance.UI_Modelinfo.modelInfo == null)   // not on the character screen yet
         {
             Tap("ModelButton.OnClick");
             Driver.Frames(40);
             ClosePages();
-            Tap("MenuManage.Go");
         }
+        Tap("MenuManage.Go");
         ClosePages();
         Until(() => Application.loadedLevelName == "Game", 300);
         Driver.Frames(1);
-        Until(() => { ClosePages(); return PlayerInfo.IsStart; }, 600);
+        Until(() => { ClosePages(); return UI.UIGame.倒数.activeSelf; }, 600);
     }
 
     public static UIManage UI { get { return UIManage.Instance; } }
@@ -58,14 +65,20 @@ public class RunTests
     /// <summary>Waits for the end of the death (the revive box, or the results once revives are used up).</summary>
     public static void UntilDeathShows() { Until(() => Shown(UI.UIDie) || Shown(UI.UIJiesuan), 1200); }
 
-    /// <summary>Flies into a ring's frame (once a revive's shield is gone): a quick death.</summary>
+    /// <summary>Flies into a ring's frame (once a revive's shield is gone): a quick death, then its box.</summary>
     public static void CrashIntoARing()
+    {
+        Crash();
+        UntilDeathShows();
+    }
+
+    public static void Crash()
     {
         Until(() => !PlayerInfo.IsPause, 600);
         Driver.Frames(5);                                       // a revive's shield comes on the next steps
         Until(() => !PlayerInfo.Player.IsInvincible, 600);
         Driver.Hit(Host.LiveObjects(typeof(QuanBecame)).Cast<QuanBecame>().First(q => q.gameObject.activeInHierarchy));
-        UntilDeathShows();
+        Assert.True(PlayerInfo.Player.WaitToDie);
     }
 
     static double Distances()
@@ -84,7 +97,7 @@ public class RunTests
 
         Driver.Frames(30);
         Assert.True(int.Parse(UI.UIGame.米.text) > 0);
-        Gift star = QuanManage.giftsGO.First(g => g.GetType() == typeof(Gift_Star) && g.GType == LevelData.GiftType.星星0 && g.gameObject.activeInHierarchy);
+        Gift star = QuanManage.giftsGO.First(g => g.GType == LevelData.GiftType.星星0 && g.belong != null && g.gameObject.activeInHierarchy);
         Driver.Hit(star);
         Driver.Frames(1);
         Assert.Equal("1", UI.UIGame.星星.text);
