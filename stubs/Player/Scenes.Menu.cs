@@ -14,5 +14,6 @@ public static partial class Scenes
         BuildMenuQuests();
         BuildMenuCharacters();
         BuildMenuPaihang();
+        BuildMenuSettings();
     }
 }
