@@ -1,37 +1,8 @@
-using System;
-using System.IO;
-using UnityEngine;
 using Xunit;
+using static Play;
 
 public class CharacterTests
 {
-    /// <summary>A clean launch (or one on the given server data folder) through the intro to the menu, as a person does.</summary>
-    public static void ToMenu(string dataFolder = null)
-    {
-        Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-        Driver.Launch(null, dataFolder ?? NewData());
-        Driver.Frames(300);
-        for (int i = 0; i < Scenes.IntroPages && !PlayerInfo.Prop.HasRunedGame; i++) Driver.Exec("tap StartKaichang.Next");
-        Driver.Frames(120);
-        Assert.Equal("Menu", Application.loadedLevelName);
-    }
-
-    public static string NewData() { return Path.Combine(Path.GetTempPath(), "char-test-" + Guid.NewGuid().ToString("N")); }
-
-    public static void Tap(string what, int frames = 5) { Assert.True(Driver.Exec("tap " + what)); Driver.Frames(frames); }
-
-    /// <summary>Into the character screen (slot 1, the owned model 2, is chosen), closing the first-time pages.</summary>
-    public static void ToCharacters()
-    {
-        Tap("ModelButton.OnClick", 40);
-        while (Page("升级") || Page("宠物")) Tap("JiaoxueP.Close");
-    }
-
-    public static bool Page(string name)
-    {
-        return ((GameObject)typeof(JiaoxueP).GetField(name).GetValue(UITongyong.Instance.UIJiaoxue)).activeSelf;
-    }
-
     static UIModelInfo Info { get { return MenuManage.Instance.UI_Modelinfo; } }
     static UILvup Lvup { get { return (UILvup)Driver.Live("UILvup"); } }
 

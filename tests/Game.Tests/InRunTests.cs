@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static RunTests;
+using static Play;
 
 public class InRunTests
 {
@@ -82,7 +82,7 @@ public class InRunTests
         Until(() => !Shown(UI.UIGame), 90);                     // 2 s on, the bought item is offered for 3 s
         Assert.False(Shown(UI.UIDie));
         int model = PlayerInfo.Player.ModelID;
-        Tap("GoodsUserItem.OnClick");
+        Tap("GoodsUserItem.OnClick", 0);
         Assert.False(PlayerInfo.IsDie);
         Assert.NotEqual(model, PlayerInfo.Player.ModelID);      // the relay goes on with another character
         Assert.Equal(0, Count(9));
@@ -91,10 +91,7 @@ public class InRunTests
 
         CrashIntoARing();                                       // nothing left to offer
         Assert.True(Shown(UI.UIDie));
-        Tap("UIManage.toJiesuan");
-        Driver.Frames(60);
-        Tap("UIJiesuanP.返回");
-        Until(() => Application.loadedLevelName == "Menu", 200);
+        ResultsToMenu();
         ToMenu(data);
         Assert.Equal(0, Count(9));
         Assert.Equal(1, PlayerInterface.GetJewel());
@@ -168,13 +165,10 @@ public class InRunTests
         CrashIntoARing();                                       // the death offer goes by too: the revive box
         Assert.True(Shown(UI.UIDie));
         Assert.Equal(1, Count(10));
-        Tap("UIManage.toJiesuan");
-        Driver.Frames(60);
-        Tap("UIJiesuanP.返回");
-        Until(() => Application.loadedLevelName == "Menu", 200);
+        ResultsToMenu();
 
         ToCountdown();
-        Tap("GoodsUserItem.OnClick");                           // during the countdown
+        Tap("GoodsUserItem.OnClick", 0);                        // during the countdown
         Until(() => PlayerInfo.IsStart, 150);
         Seconds(1);
         Assert.Equal(0, Count(11));

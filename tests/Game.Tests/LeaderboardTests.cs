@@ -1,31 +1,12 @@
-using System;
 using System.Linq;
 using GameMessage;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class LeaderboardTests
 {
-    /// <summary>A launch to the menu, the intro's pages turned on a first run (then true); waits on the game, not on a frame count.</summary>
-    public static bool ToMenu(string data)
-    {
-        Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-        Driver.Launch(null, data);
-        Func<bool> intro = () => Host.LiveObjects(typeof(StartKaichang)).Cast<StartKaichang>().Any(k => k.gameObject.activeInHierarchy);
-        RunTests.Until(() => Application.loadedLevelName == "Menu" || intro());
-        bool first = intro();
-        Driver.Frames(2);
-        for (int i = 0; i < Scenes.IntroPages && intro() && !PlayerInfo.Prop.HasRunedGame; i++) Tap("StartKaichang.Next", 1);
-        RunTests.Until(() => Application.loadedLevelName == "Menu");
-        Driver.Frames(30);
-        return first;
-    }
-
-    static void Tap(string what, int frames = 5) { RunTests.Tap(what); Driver.Frames(frames); }
-
-    public static void WaitSave() { RunTests.Until(() => PlayerSave.SaveStatus != "WAIT"); }
-
-    static void WaitRanking() { RunTests.Until(() => PlayerSave.UpdateRankingListStatus != "WAIT"); }
+    static void WaitRanking() { Until(() => PlayerSave.UpdateRankingListStatus != "WAIT"); }
 
     /// <summary>Another account on the server stand-in: signed in as uid, it saves its name and sends its values.</summary>
     static void OtherAccount(string uid, string name, string values)
@@ -43,13 +24,6 @@ public class LeaderboardTests
         PlayerInfo.Auth.Name = myName;
     }
 
-    /// <summary>Turns the leaderboard tab on (the tabs are a radio group: its list is rebuilt).</summary>
-    static void Tab(string name)
-    {
-        ShopTests.TapOn(Host.LiveObjects(typeof(UIToggle)).Cast<UIToggle>().Single(t => t.name == "Tab" + name), "OnClick");
-        Driver.Frames(2);
-    }
-
     /// <summary>The shown rows of a list: "place name value character".</summary>
     static string[] Rows(string list)
     {
@@ -61,7 +35,7 @@ public class LeaderboardTests
     [Fact]
     public void TheListsShowEveryAccountInRankOrderWithTheOwnPlaceAndTheNameIsFilteredAndSaved()
     {
-        string data = RunTests.NewData();
+        string data = NewData();
         ToMenu(data);
         UIpaihang ph = MenuManage.Instance.ui_paihang;
         Assert.True(ph.Setname.activeInHierarchy);               // no name yet: the dialog asks for one
@@ -84,13 +58,13 @@ public class LeaderboardTests
         Assert.Equal(new[] { "1 Bob 100分 paihangTou2", "2 Carl 10分 paihangTou3" }, Rows("积分"));
         Assert.Equal(0, PlayerInfo.RankingLists.JiFen.MyRanking);  // no entry of the player's own: no place shown
         Assert.Equal("", ph.名次.text);
-        Tab("距离");
+        Toggle("Tab距离", 2);
         Assert.Equal(new[] { "1 Carl 900米 paihangTou3", "2 Bob 500米 paihangTou2" }, Rows("距离"));
         Assert.Empty(Rows("积分"));
 
         PlayerInterface.AddJiFen(30);                             // new points: sent, and the list fetched again
         WaitRanking();
-        Tab("积分");
+        Toggle("Tab积分", 2);
         Assert.Equal(new[] { "1 Bob 100分 paihangTou2", "2 我是****大王 30分 paihangTou" + PlayerInfo.Prop.ModelChoice, "3 Carl 10分 paihangTou3" }, Rows("积分"));
         Assert.Equal("第2名", ph.名次.text);
         Assert.Equal("30分", ph.分数.text);

@@ -2,29 +2,17 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class PetTests
 {
-    static void Tap(string what, int frames = 5) { CharacterTests.Tap(what, frames); }
-
-    /// <summary>The tap spec ("Type#n") of this live object.</summary>
-    static string Spec(Component c)
-    {
-        return c.GetType().Name + "#" + Host.LiveObjects(c.GetType()).ToList().IndexOf(c);
-    }
-
-    static void TapTab(string name)
-    {
-        Tap(Spec(Host.LiveObjects(typeof(UIToggle)).Cast<UIToggle>().Single(t => t.name == name)) + ".OnClick");
-    }
-
     /// <summary>From the character screen, the pet panel opens; its two first-time pages are closed.</summary>
     static void OpenPets()
     {
-        CharacterTests.ToCharacters();
+        ToCharacters();
         Tap("CameraDragShow.Show");
         for (int i = 0; i < 3; i++)
-            if (CharacterTests.Page("宠购") || CharacterTests.Page("宠合")) Tap("JiaoxueP.Close");
+            if (Page("宠购") || Page("宠合")) Tap("JiaoxueP.Close");
     }
 
     static ChongItems List { get { return (ChongItems)Driver.Live("ChongItems"); } }
@@ -40,10 +28,10 @@ public class PetTests
     [Fact]
     public void BuyBrowseEquipAndFusePetsAndTheSaveKeepsThem()
     {
-        string data = CharacterTests.NewData();
-        CharacterTests.ToMenu(data);
+        string data = NewData();
+        ToMenu(data);
         OpenPets();
-        TapTab("Tab购买");
+        Toggle("Tab购买");
         Tap("ChongBuyP.Buy1", 40);                               // the first one is free
         Assert.Single(Pets);
         Assert.True(PlayerInfo.Prop.FreeChong);
@@ -61,11 +49,11 @@ public class PetTests
         Assert.NotSame(shown, NewCard());
         Assert.Equal(Pets[1].petConfig.name, NewCard().LName.text);
 
-        TapTab("Tab宠物");
+        Toggle("Tab宠物");
         Assert.Equal(10, List.petItemList.Count);
-        TapTab("Tab月");
+        Toggle("Tab月");
         Assert.Empty(List.petItemList);
-        TapTab("Tab星");
+        Toggle("Tab星");
         Assert.Equal(10, List.petItemList.Count);
 
         ChongItem card = List.petItemList[3];
@@ -82,7 +70,7 @@ public class PetTests
         Tap(Spec(List.petItemList[3]) + ".OnClick");
 
         PlayerInterface.AddJewel(48, MoneyGetByWay.debug);
-        TapTab("Tab合成");
+        Toggle("Tab合成");
         Tap("ChongHeP.Hecheng", 40);                             // five 星 pets (not the equipped one) for one 月 pet
         Assert.Equal(6, Pets.Count);
         Assert.Equal(0, PlayerInterface.GetJewel());
@@ -90,7 +78,7 @@ public class PetTests
         Assert.Equal(moon.petConfig.name, ((ChongHeP)Driver.Live("ChongHeP")).newPTItem.LName.text);
         Assert.Same(pet, PlayerInfo.Prop.PetChoice);
 
-        CharacterTests.ToMenu(data);                             // the next start loads them from the server
+        ToMenu(data);                                            // the next start loads them from the server
         Assert.Equal(6, Pets.Count);
         Assert.Equal(pet.guid, PlayerInfo.Prop.PetChoice.guid);
         Assert.True(PlayerInfo.Prop.PetChoice.isInUse);
@@ -101,9 +89,9 @@ public class PetTests
     [Fact]
     public void AFullBagShortMoneyOrFewerThanFivePetsBuyOrFuseNothing()
     {
-        CharacterTests.ToMenu();
+        ToMenu();
         OpenPets();
-        TapTab("Tab购买");
+        Toggle("Tab购买");
         Tap("ChongBuyP.Buy1", 40);
         Tap("ChongBuyP.Buy1");
         Assert.Contains("金币不足", Msg);
@@ -116,8 +104,8 @@ public class PetTests
         Assert.Equal(16000, PlayerInterface.GetGold());
         Tap("UIMSG.Close");
 
-        TapTab("Tab合成");
-        TapTab("HeTab月");                                       // 月→日 needs 88 diamonds and five 月 pets
+        Toggle("Tab合成");
+        Toggle("HeTab月");                                       // 月→日 needs 88 diamonds and five 月 pets
         Tap("ChongHeP.Hecheng", 40);
         Assert.Contains("钻石不足", Msg);
         Tap("UIMSG.Close");
@@ -132,7 +120,7 @@ public class PetTests
     [Fact]
     public void APetsGiftIsRefusedUntilDueThenGivenOnce()
     {
-        CharacterTests.ToMenu();
+        ToMenu();
         PetSaveStruct pet = PlayerInterface.AddPet(304);         // 雷霆咆哮: 800 gold every nine hours
         OpenPets();
         ChongItem card = List.petItemList.Single();

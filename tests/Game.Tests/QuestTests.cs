@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class QuestTests
 {
-    static void Tap(string what, int frames = 5) { CharacterTests.Tap(what, frames); }
-
-    static string Spec(Component c) { return c.GetType().Name + "#" + Host.LiveObjects(c.GetType()).ToList().IndexOf(c); }
-
     /// <summary>The shown row of this quest or achievement.</summary>
     static QuestItem Row(string desc)
     {
@@ -21,25 +18,22 @@ public class QuestTests
     /// <summary>A run from the menu in which the flyer picks up 20 stars, then the results and back to the menu.</summary>
     static void RunWith20Stars()
     {
-        RunTests.StartRun();
+        StartRun();
         for (int i = 0; i < 20; i++)
         {
             Driver.Hit(QuanManage.giftsGO.First(g => g is Gift_Star && g.gameObject.activeInHierarchy));
             Driver.Frames(1);
         }
-        RunTests.UntilDeathShows();
-        RunTests.Tap("UIManage.toJiesuan");
-        Driver.Frames(60);
-        RunTests.Tap("UIJiesuanP.返回");
-        RunTests.Until(() => Application.loadedLevelName == "Menu", 200);
+        UntilDeathShows();
+        ResultsToMenu();
         Driver.Frames(30);
     }
 
     [Fact]
     public void FinishedQuestsAndAchievementsAreClaimedOnceFromThePanelAndTheSaveKeepsThem()
     {
-        string data = CharacterTests.NewData();
-        CharacterTests.ToMenu(data);
+        string data = NewData();
+        ToMenu(data);
         AchievementData quest = OpenQuest();
         Tap("MenuManage.ChangeState Quest", 40);
         Assert.True(Row(quest.desc).buttons_未完成.activeSelf);
@@ -58,16 +52,15 @@ public class QuestTests
         QuestItem row = Row(quest.desc);
         Assert.True(row.buttons_领取.gameObject.activeSelf);
         string claim = Spec(row.buttons_领取) + ".OnClick";
-        Assert.True(Driver.Exec("tap " + claim));
-        Assert.True(Driver.Exec("tap " + claim));               // a second tap gives nothing more
-        Driver.Frames(5);
+        Tap(claim, 0);
+        Tap(claim);                                             // a second tap gives nothing more
         Assert.Equal(gold + quest.Gift.Gold, PlayerInterface.GetGold());
         Assert.Equal(quest.Gift.Jewel, PlayerInterface.GetJewel());
         Assert.Equal(AchievementStatus.已领取, quest.Status);
         Assert.True(Row(quest.desc).buttons_已领取.activeSelf);
         Assert.NotEqual(quest.index, OpenQuest().index);        // the next one opens
 
-        CharacterTests.Tap(Spec(Host.LiveObjects(typeof(UIToggle)).Cast<UIToggle>().Single(t => t.name == "Tab成就")) + ".OnClick");
+        Toggle("Tab成就");
         const string stars = "单局成功拾取20个星星";
         Assert.Equal("1/1", Row(stars).LJindu.text);
         Tap(Spec(Row("拥有三个角色").buttons_领取) + ".OnClick");   // 1/3: refused
@@ -78,7 +71,7 @@ public class QuestTests
         Assert.Equal(quest.Gift.Jewel, PlayerInterface.GetJewel());
         gold = PlayerInterface.GetGold();
 
-        CharacterTests.ToMenu(data);                            // the next start loads them from the server
+        ToMenu(data);                                           // the next start loads them from the server
         Assert.Equal(AchievementStatus.已领取, QuestMain.FindData(quest.index).Status);
         Assert.Equal(AchievementStatus.已领取, AchievementMain.FindData(1).Status);
         Assert.Equal(gold, PlayerInterface.GetGold());
@@ -88,7 +81,7 @@ public class QuestTests
     [Fact]
     public void ANewDayResetsTheDailyQuestsButNotTheAchievements()
     {
-        CharacterTests.ToMenu();
+        ToMenu();
         AchievementData quest = OpenQuest();
         QuestMain.AddEventAch(quest.index, quest.condition.Data);
         Assert.True(QuestMain.SendGift(quest.index));
@@ -110,8 +103,8 @@ public class QuestTests
     [Fact]
     public void ProgressIsKeptThroughTheSaveToTheNextStart()
     {
-        string data = CharacterTests.NewData();
-        CharacterTests.ToMenu(data);
+        string data = NewData();
+        ToMenu(data);
         AchievementData quest = OpenQuest();
         QuestMain.AddEventAch(quest.index, 1);
         AchievementMain.AddEventAch((int)AchvType.GetSmallType, 37);  // 37 of 100 dwarf mushrooms
@@ -119,7 +112,7 @@ public class QuestTests
         PlayerSave.SaveAll(PlayerSave.DefaultSaveCallback);     // as the menu does when a run returns to it
         Driver.Frames(10);
 
-        CharacterTests.ToMenu(data);
+        ToMenu(data);
         Assert.Equal(quest.index, OpenQuest().index);
         Assert.Equal(progress, QuestMain.FindData(quest.index).myfinished.Data);
         Assert.Equal(37, AchievementMain.FindData((int)AchvType.GetSmallType).myfinished.Data);

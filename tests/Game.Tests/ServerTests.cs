@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class ServerTests
 {
@@ -24,7 +25,7 @@ public class ServerTests
     [Fact]
     public void ASavedPlayerComesBackFromTheServerAfterTheLocalSaveIsCleared()
     {
-        ShopTests.ToMenu();
+        ToMenu();
         PlayerInfo.Auth.Name = "Tester";
         PlayerInfo.Prop.Gold = 777;
         PlayerSave.SaveAll();
@@ -48,7 +49,7 @@ public class ServerTests
     [Fact]
     public void TwoAccountsRankingValuesComeBackHighToLowWithTheCallersPlace()
     {
-        ShopTests.ToMenu();
+        ToMenu();
         PlayerInfo.Auth.Name = "First";
         PlayerSave.SaveAll();
         Driver.Frames(5);

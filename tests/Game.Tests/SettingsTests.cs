@@ -1,11 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class SettingsTests
 {
-    static void Tap(string what, int frames = 3) { RunTests.Tap(what); Driver.Frames(frames); }
-
     /// <summary>A close or cancel button: the UIPlayTween on the child named name of parent, played backwards.</summary>
     static void Close(GameObject parent, string name)
     {
@@ -19,8 +18,8 @@ public class SettingsTests
     [Fact]
     public void SoundOffIsSavedAndComesBackAndClearingTheSaveLeadsToAFirstRun()
     {
-        string data = RunTests.NewData();
-        Assert.True(LeaderboardTests.ToMenu(data));               // a first run: the intro shows
+        string data = NewData();
+        Assert.True(ToMenu(data));                                // a first run: the intro shows
         Assert.True(Music.isPlaying);
         Tap("MenuManage.ChangeState Seting");
         var set = (SettingPanel)Driver.Live("SettingPanel");
@@ -38,9 +37,9 @@ public class SettingsTests
         Assert.False(set.gameObject.activeInHierarchy);
         Assert.True(Driver.Exec("type UIpaihang.SetnameInput Ann"));   // the next save (the name's) carries the settings
         Tap("UIpaihang.SetNameOK");
-        LeaderboardTests.WaitSave();
+        WaitSave();
 
-        Assert.False(LeaderboardTests.ToMenu(data));
+        Assert.False(ToMenu(data));
         Assert.False(PlayerInfo.Setting.IsMusicON);
         Assert.True(PlayerInfo.Setting.IsGyroON);
         Assert.False(Music.isPlaying);
@@ -51,13 +50,13 @@ public class SettingsTests
         Assert.Equal(UIBasicSprite.Flip.Horizontally, set.操作toggleS.flip);
 
         Tap("MenuManage.ChangeState Lianxi");                     // clear the save: the dialog says so, closing it quits
-        RunTests.Until(() => Driver.Server.SavedString(PlayerInfo.Auth.Account) == null);
+        Until(() => Driver.Server.SavedString(PlayerInfo.Auth.Account) == null);
         Assert.Contains("存档已经清除", UITongyong.Instance.UIMsg.Lmsg.text);
         Assert.False(Driver.Done);
-        RunTests.Tap("UIMSG.Close");
+        Tap("UIMSG.Close", 0);
         Assert.True(Driver.Done);
 
-        Assert.True(LeaderboardTests.ToMenu(data));               // the intro again, sound on, no name
+        Assert.True(ToMenu(data));                                // the intro again, sound on, no name
         Assert.True(PlayerInfo.Setting.IsMusicON);
         Assert.True(Music.isPlaying);
         Assert.Equal("", PlayerInfo.Auth.Name);
@@ -67,7 +66,7 @@ public class SettingsTests
     [Fact]
     public void BackWalksTheMenuStatesAndTheOverlaysLeaveTheStateAsItWas()
     {
-        LeaderboardTests.ToMenu(RunTests.NewData());
+        ToMenu(NewData());
         MenuManage mm = MenuManage.Instance;
         GameObject exit = mm.UI_Exit.gameObject, sdk = mm.sdkPT.tweenTarget, go = mm.Button_GO.gameObject;
         Assert.True(sdk.activeSelf);
@@ -90,7 +89,7 @@ public class SettingsTests
         Assert.Equal(MenuManage.MenuState.Start, mm.nowState);
 
         Tap("MenuManage.ChangeState Xuanren", 40);                // characters → shop → characters → main screen
-        RunTests.ClosePages();
+        ClosePages();
         Assert.False(sdk.activeSelf);
         Assert.True(go.activeSelf);
         Tap("MenuManage.ChangeState Shop");
@@ -106,7 +105,7 @@ public class SettingsTests
         Assert.False(exit.activeSelf);
 
         Tap("MenuManage.Back");                                   // and the dialog's OK quits
-        RunTests.Tap("UIExit.Exit");
+        Tap("UIExit.Exit", 0);
         Assert.True(Driver.Done);
         Driver.Stop();
     }

@@ -1,47 +1,26 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
+using static Play;
 
 public class ShopTests
 {
-    /// <summary>A clean launch (new server data folder) through the intro to the menu, as a person does.</summary>
-    public static void ToMenu(string dataFolder = null)
-    {
-        Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-        Driver.Launch(null, dataFolder ?? Path.Combine(Path.GetTempPath(), "shop-test-" + Guid.NewGuid().ToString("N")));
-        Driver.Frames(300);
-        for (int i = 0; i < Scenes.IntroPages && !PlayerInfo.Prop.HasRunedGame; i++) Driver.Exec("tap StartKaichang.Next");
-        Driver.Frames(120);
-        Assert.Equal("Menu", Application.loadedLevelName);
-    }
-
-    /// <summary>Taps method on that very object (as "tap Type#n.Method").</summary>
-    public static void TapOn(Object o, string method)
-    {
-        int n = Host.LiveObjects(o.GetType()).ToList().IndexOf(o);
-        Assert.True(Driver.Exec("tap " + o.GetType().Name + "#" + n + "." + method));
-    }
-
-    static void Tap(string what, int frames = 5) { Assert.True(Driver.Exec("tap " + what)); Driver.Frames(frames); }
-
-    static void Tab(int i) { TapOn(((UIShop)Driver.Live("UIShop")).shop[i], "OnClick"); Driver.Frames(5); }
+    static void Tab(int i) { Tap(Spec(((UIShop)Driver.Live("UIShop")).shop[i]) + ".OnClick"); }
 
     static GoodsBox Shown(string name)
     {
         return Host.LiveObjects(typeof(GoodsBox)).Cast<GoodsBox>().Single(b => b.gameObject.activeInHierarchy && b.LName.text == name);
     }
 
-    static void Buy(string name) { TapOn(Shown(name), "OnClick"); Tap("GoodsBuyBox.Buy", 10); }
+    static void Buy(string name) { Tap(Spec(Shown(name)) + ".OnClick", 0); Tap("GoodsBuyBox.Buy", 10); }
 
     static string[] Bought() { return Driver.Server.Records(PlayerInfo.Auth.Account).Where(r => r.StartsWith("BUY@")).ToArray(); }
 
     [Fact]
     public void BuyAnItemForGoldAndGoldForDiamondsThenTheSaveKeepsThem()
     {
-        string data = Path.Combine(Path.GetTempPath(), "shop-test-" + Guid.NewGuid().ToString("N"));
+        string data = NewData();
         ToMenu(data);
         PlayerInterface.AddGold(300, MoneyGetByWay.debug);      // the test's own wallet
         PlayerInterface.AddJewel(60, MoneyGetByWay.debug);

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Xunit;
-using static CharacterTests;
+using static Play;
 
 public class StaminaTests
 {

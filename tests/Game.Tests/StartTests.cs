@@ -1,14 +1,14 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class StartTests
 {
     [Fact]
     public void FirstLaunchPagesThroughTheIntroToTheMenuAndAnEarlierDaysBonusIsAddedOnce()
     {
-        string data = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
+        string data = NewData();
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
         Driver.Launch(null, data);
         Driver.Frames(150);
@@ -29,7 +29,7 @@ public class StartTests
         Driver.Frames(5);
         for (int launch = 0; launch < 2; launch++)
         {
-            ShopTests.ToMenu(data);                              // no intro: straight to the menu
+            ToMenu(data);                                        // no intro: straight to the menu
             Assert.Equal(points + 30, PlayerInfo.Prop.JiFen);
             Assert.Equal(DateTime.Now.Date, PlayerInfo.Prop.LastAddLoginJF);
         }

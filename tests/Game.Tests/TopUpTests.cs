@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class TopUpTests
 {
@@ -23,7 +24,7 @@ public class TopUpTests
     [Fact]
     public void UnpaidAddsNothingAndPaidInTheTestAddsThePackAndRecordsIt()
     {
-        ShopTests.ToMenu();
+        ToMenu();
         string uid = SDK163.uid;
         Run("tap MenuManage.Open钻石商城", "tap ZuanChongzhi.Show2", "type ZuanChongOher.InputRMB 2.35", "frames 1");
         var other = (ZuanChongOher)Driver.Live("ZuanChongOher");
@@ -53,7 +54,7 @@ public class TopUpTests
     [Fact]
     public void ASecondBuyWhileAnOrderIsOpenDoesNothing()
     {
-        ShopTests.ToMenu();
+        ToMenu();
         Run("tap MenuManage.Open钻石商城", "tap ZuanChongzhi.Show2", "type ZuanChongOher.InputZuan 55");
         AndroidJavaObject.BillingAnswersPaid = true;
         try
