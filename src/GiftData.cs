@@ -1,6 +1,6 @@
 public class GiftData {
 	/// <summary>
-	/// Buff ids passed as int (keys of Buff.BuffConfig).
+	/// Buff ids passed as int (keys of Buff.BuffConfig, but for 3013, which no buff has).
 	/// </summary>
 	public static class Gift_Type {
 		public const int 星NUM1 = 1;			// 磁铁

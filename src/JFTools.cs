@@ -7,8 +7,6 @@ using System.Collections.Generic;
 /// a JFTools.KVPair.
 /// </summary>
 public class JFTools {
-	protected JFTools() { }
-
 	/// <summary>
 	/// Key and value pair that XmlSerializer can save (PlayerOtherInfo keeps lists of them).
 	/// </summary>
@@ -130,5 +128,4 @@ public class JFTools {
 /// The other name of JFTools: every member is JFTools' own.
 /// </summary>
 public class SelviNix : JFTools {
-	protected SelviNix() { }
 }
