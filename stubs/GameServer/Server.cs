@@ -20,12 +20,9 @@ namespace GameServer
 
         public string DataFolder { get; private set; }
         public int Port { get; private set; }
-        /// <summary>The value for GAME_SERVER_URL.</summary>
+        /// <summary>The value for GAME_SERVER_URL: PlayerSave.SERVER_PATH becomes RootUrl + "GameData/" and
+        /// OrderApply posts to RootUrl + "mpay/games/&lt;game id&gt;/orders".</summary>
         public string RootUrl { get { return "http://127.0.0.1:" + Port + "/"; } }
-        /// <summary>What PlayerSave.SERVER_PATH becomes.</summary>
-        public string BaseUrl { get { return RootUrl + "GameData/"; } }
-        /// <summary>OrderApply posts to OrderUrl + "&lt;game id&gt;/orders".</summary>
-        public string OrderUrl { get { return RootUrl + "mpay/games/"; } }
 
         public Server(string dataFolder = null)
         {

@@ -1,5 +1,5 @@
-// Stands in for the Menu scene: MenuManage and the panels it drives. Only the frame is here; the jobs on
-// the menu add the entries they need (character slots, shop lists, ...) in this file.
+// Stands in for the Menu scene: MenuManage and the panels it drives. Only the frame is here; each panel
+// (shop, pets, quests, characters, leaderboard, settings) is built in its own Scenes.Menu.<Name>.cs.
 using UnityEngine;
 
 public static partial class Scenes

@@ -3,7 +3,6 @@
 // (ZuanChongOher's two inputs, each showing what it holds, and the BuyOK button).
 // Taps: MenuManage.Open钻石商城, SDK163.Buy10, ZuanChongzhi.Show2 / Hide, type ZuanChongOher.InputZuan 55,
 // ZuanChongOher.BuyOK; the billing stand-in's answer shows in the UIMSG box (UIMSG.Close).
-using UnityEngine;
 
 public static partial class Scenes
 {

@@ -2,7 +2,6 @@
 // components, built in code, plus the generic filler that gives the scripts' serialized fields what the
 // editor would have assigned. Each scene's own contents live in Scenes.<Name>.cs.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -10,7 +9,7 @@ using Object = UnityEngine.Object;
 
 public static partial class Scenes
 {
-    /// <summary>The scene builders by scene name. Scene files add themselves in the static constructor below.</summary>
+    /// <summary>The scene builders by scene name (each in its own Scenes.*.cs file).</summary>
     public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>
     {
         { "Logo", BuildLogo },

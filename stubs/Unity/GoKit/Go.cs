@@ -7,14 +7,13 @@ using System.Reflection;
 using UnityEngine;
 
 public enum GoEaseType { Linear }
-public enum GoShakeType { Position, Scale, Eulers }
+public enum GoShakeType { Position }
 
 public class GoTweenConfig
 {
 	internal class Prop { public string name; public object end; public bool relative; }
 	internal List<Prop> props = new List<Prop>();
 	internal float delay;
-	internal GoEaseType easeType = GoEaseType.Linear;
 	internal Action<AbstractGoTween> onUpdateAction, onCompleteAction;
 
 	GoTweenConfig Add(string name, object end, bool isRelative)
@@ -24,7 +23,8 @@ public class GoTweenConfig
 	}
 	public GoTweenConfig position(Vector3 endValue, bool isRelative = false) { return Add("position", endValue, isRelative); }
 	public GoTweenConfig floatProp(string propertyName, float endValue, bool isRelative = false) { return Add(propertyName, endValue, isRelative); }
-	public GoTweenConfig setEaseType(GoEaseType easeType) { this.easeType = easeType; return this; }
+	// Linear is the only ease the game asks for, and the one every tween here runs.
+	public GoTweenConfig setEaseType(GoEaseType easeType) { return this; }
 	public GoTweenConfig setDelay(float seconds) { delay = seconds; return this; }
 	public GoTweenConfig onUpdate(Action<AbstractGoTween> action) { onUpdateAction = action; return this; }
 	public GoTweenConfig onComplete(Action<AbstractGoTween> action) { onCompleteAction = action; return this; }

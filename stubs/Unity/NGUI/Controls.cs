@@ -7,21 +7,20 @@ public class UIToggle : MonoBehaviour
 {
 	public static UIToggle current;
 	public int group;
-	public bool optionCanBeNone;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public bool mStarted;
 	bool mIsActive;
 
 	// Before Start (or with mStarted cleared) the value is stored without notice. After that it
 	// fires onChange and turns the rest of its group off; a grouped toggle is not turned off by
-	// setting false unless optionCanBeNone.
+	// setting false.
 	public bool value
 	{
 		get { return mIsActive; }
 		set
 		{
 			if (!mStarted) mIsActive = value;
-			else if (group == 0 || value || optionCanBeNone) Set(value);
+			else if (group == 0 || value) Set(value);
 		}
 	}
 
@@ -113,9 +112,6 @@ public static class NGUITools
 
 public class UIPlaySound : MonoBehaviour
 {
-	public AudioClip audioClip;
-	public float volume = 1f;
-	public float pitch = 1f;
 	// Audio is silent here.
 	public void Play() { }
 }

@@ -1,16 +1,14 @@
 // Stand-ins for NGUI's tweeners (UITweener, TweenPosition, TweenRotation), UIPlayTween and
-// UIPlayAnimation. A tweener jumps to its end state when played and fires onFinished at once.
+// UIPlayAnimation. A tweener jumps to its end state when played.
 using System.Collections.Generic;
 using AnimationOrTween;
 using UnityEngine;
 
 public class UITweener : MonoBehaviour
 {
-	public static UITweener current;
 	public float duration = 1f;
 	public int tweenGroup;
 	public AnimationCurve animationCurve;
-	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	bool mForward = true;
 	internal bool mPlaying;
 
@@ -29,10 +27,6 @@ public class UITweener : MonoBehaviour
 		{
 			enabled = true;
 			OnUpdate(forward ? 1f : 0f);
-			UITweener prev = current;
-			current = this;
-			try { EventDelegate.Execute(onFinished); }
-			finally { current = prev; }
 			enabled = false;
 		}
 		finally { mPlaying = false; }
@@ -49,21 +43,13 @@ public class TweenPosition : UITweener
 	protected override void OnUpdate(float f) { transform.localPosition = Vector3.Lerp(from, to, f); }
 }
 
-public class TweenRotation : UITweener
-{
-	public Vector3 from;
-	public Vector3 to;
-	protected override void OnUpdate(float f) { transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, f)); }
-}
+public class TweenRotation : UITweener { }
 
 public class UIPlayTween : MonoBehaviour
 {
-	public static UIPlayTween current;
 	public GameObject tweenTarget;
 	public int tweenGroup;
-	public bool includeChildren;
-	// Stand-in defaults: a panel shows on Play(true) and hides on Play(false) unless the scene says otherwise.
-	public EnableCondition ifDisabledOnPlay = EnableCondition.EnableThenPlay;
+	// Stand-in default: a panel hides on Play(false) unless the scene says otherwise.
 	public DisableCondition disableWhenFinished = DisableCondition.DisableAfterReverse;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
@@ -75,9 +61,8 @@ public class UIPlayTween : MonoBehaviour
 		GameObject go = tweenTarget != null ? tweenTarget : gameObject;
 		bool disable = (forward && disableWhenFinished == DisableCondition.DisableAfterForward)
 			|| (!forward && disableWhenFinished == DisableCondition.DisableAfterReverse);
-		if (!go.activeInHierarchy && ifDisabledOnPlay != EnableCondition.EnableThenPlay) return;
 		List<UITweener> tws = new List<UITweener>();
-		foreach (UITweener tw in includeChildren ? go.GetComponentsInChildren<UITweener>(true) : go.GetComponents<UITweener>())
+		foreach (UITweener tw in go.GetComponents<UITweener>())
 			if (tw.tweenGroup == tweenGroup) tws.Add(tw);
 		if (!go.activeInHierarchy && !disable)
 		{
@@ -88,38 +73,12 @@ public class UIPlayTween : MonoBehaviour
 		}
 		foreach (UITweener tw in tws) tw.Play(forward);
 		if (disable && go.activeSelf) go.SetActive(false);
-		UIPlayTween prev = current;
-		current = this;
-		try { EventDelegate.Execute(onFinished); }
-		finally { current = prev; }
+		EventDelegate.Execute(onFinished);
 	}
 }
 
 public class UIPlayAnimation : MonoBehaviour
 {
-	public static UIPlayAnimation current;
-	public Animation target;
-	public Animator animator;
-	public string clipName;
-	public EnableCondition ifDisabledOnPlay = EnableCondition.EnableThenPlay;
-	public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
-	public List<EventDelegate> onFinished = new List<EventDelegate>();
-
-	// Turns the animated object on; the clip counts as finished at once, so it is turned off where
-	// disableWhenFinished says so and onFinished fires.
-	public void Play(bool forward, bool onlyIfDifferent)
-	{
-		GameObject go = target != null ? target.gameObject : animator != null ? animator.gameObject : gameObject;
-		if (!go.activeInHierarchy)
-		{
-			if (ifDisabledOnPlay != EnableCondition.EnableThenPlay) return;
-			go.SetActive(true);
-		}
-		if ((forward && disableWhenFinished == DisableCondition.DisableAfterForward)
-			|| (!forward && disableWhenFinished == DisableCondition.DisableAfterReverse)) go.SetActive(false);
-		UIPlayAnimation prev = current;
-		current = this;
-		try { EventDelegate.Execute(onFinished); }
-		finally { current = prev; }
-	}
+	// The clip counts as finished at once, so playing only turns the animated object on.
+	public void Play(bool forward, bool onlyIfDifferent) { gameObject.SetActive(true); }
 }

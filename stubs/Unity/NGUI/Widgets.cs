@@ -13,13 +13,11 @@ public class UIWidget : UIRect
 {
 	public Color color = Color.white;
 	public int width = 100;
-	public int height = 100;
-	public int depth;
 }
 
 public class UIBasicSprite : UIWidget
 {
-	public enum Flip { Nothing, Horizontally, Vertically, Both }
+	public enum Flip { Nothing, Horizontally }
 	public Flip flip = Flip.Nothing;
 }
 

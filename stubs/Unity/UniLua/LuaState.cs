@@ -99,7 +99,8 @@ namespace UniLua
 			stack.RemoveRange(fi, numArgs + 1);
 			bool callable = f.Type == DataType.Function || f.Type == DataType.ClrFunction
 				|| (f.Type == DataType.Table && f.Table.MetaTable != null && f.Table.MetaTable.RawGet("__call") != null);
-			if (!callable) {
+			if (!callable)
+			{
 				PushString("attempt to call a " + f.Type.ToLuaTypeString() + " value");
 				return ThreadStatus.LUA_ERRRUN;
 			}
@@ -109,7 +110,8 @@ namespace UniLua
 			var results = new List<DynValue>();
 			if (r.Type == DataType.Tuple) results.AddRange(r.Tuple);
 			else if (r.Type != DataType.Void) results.Add(r);
-			if (numResults >= 0) {
+			if (numResults >= 0)
+			{
 				while (results.Count < numResults) results.Add(DynValue.Nil);
 				results.RemoveRange(numResults, results.Count - numResults);
 			}
@@ -121,7 +123,8 @@ namespace UniLua
 		{
 			DynValue v = At(idx);
 			if (v == null) return LuaType.LUA_TNONE;
-			switch (v.Type) {
+			switch (v.Type)
+			{
 				case DataType.Boolean: return LuaType.LUA_TBOOLEAN;
 				case DataType.Number: return LuaType.LUA_TNUMBER;
 				case DataType.String: return LuaType.LUA_TSTRING;

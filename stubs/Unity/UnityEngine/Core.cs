@@ -6,8 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum PrimitiveType { Cube = 3 }
 
     public class Object
     {
@@ -30,22 +29,14 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !IsNull(o); }
 
         // --- creation / destruction ---
-        public static Object Instantiate(Object original) { return Runtime.Clone(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Runtime.Clone(original, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Runtime.Clone(original, null, null); }
-        public static void Destroy(Object obj) { Runtime.Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { Runtime.Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Runtime.DestroyNow(obj); }
+        public static Object Instantiate(Object original) { return Runtime.Clone(original); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Runtime.Clone(original); }
+        public static void Destroy(Object obj) { Runtime.Destroy(obj); }
         public static void DontDestroyOnLoad(Object target) { Runtime.DontDestroy(target); }
 
         // --- finding ---
         public static Object FindObjectOfType(Type type) { foreach (var o in Runtime.FindActive(type)) return o; return null; }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Runtime.FindActive(type)).ToArray(); }
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var l = new List<T>(); foreach (var o in Runtime.FindActive(typeof(T))) l.Add((T)o); return l.ToArray();
-        }
     }
 
     public sealed class GameObject : Object
@@ -60,13 +51,11 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) { this.name = name; Runtime.Register(this); m_Transform = (Transform)AddComponent(typeof(Transform)); }
-        public GameObject(string name, params Type[] components) : this(name) { foreach (var t in components) AddComponent(t); }
 
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_Transform; } }
         public string tag { get { return m_Tag; } set { m_Tag = value; } }
         public bool activeSelf { get { return m_ActiveSelf; } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool activeInHierarchy
         {
             get
@@ -86,7 +75,7 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component[] GetComponents(Type type) { var l = new List<Component>(); Collect(type, l, false, true); return l.ToArray(); }
+        public Component[] GetComponents(Type type) { var l = new List<Component>(); Collect(type, l, true); return l.ToArray(); }
         public T[] GetComponents<T>() { return Cast<T>(GetComponents(typeof(T))); }
         public Component GetComponentInChildren(Type type)
         {
@@ -98,7 +87,7 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             var l = new List<Component>();
-            foreach (var t in transform.SelfAndDescendants()) t.gameObject.Collect(type, l, false, includeInactive);
+            foreach (var t in transform.SelfAndDescendants()) t.gameObject.Collect(type, l, includeInactive);
             return l.ToArray();
         }
         public T[] GetComponentsInChildren<T>() { return Cast<T>(GetComponentsInChildren(typeof(T), false)); }
@@ -109,7 +98,7 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        void Collect(Type type, List<Component> l, bool unused, bool includeInactive)
+        void Collect(Type type, List<Component> l, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) return;
             foreach (var c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) l.Add(c);
@@ -119,18 +108,10 @@ namespace UnityEngine
         // --- Unity 4 shortcuts ---
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         // --- messages ---
-        public void SendMessage(string methodName) { Runtime.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { Runtime.Send(this, methodName, new[] { value }, false, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName) { Runtime.Send(this, methodName, null, true, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value) { Runtime.Send(this, methodName, new[] { value }, true, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { Runtime.Send(this, methodName, new[] { value }); }
 
         // --- finding ---
         public static GameObject Find(string name) { return Runtime.FindGameObject(name); }
@@ -139,17 +120,11 @@ namespace UnityEngine
             foreach (var g in Runtime.SceneGameObjects()) if (g.m_Tag == tag && g.activeInHierarchy) return g;
             return null;
         }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var l = new List<GameObject>();
-            foreach (var g in Runtime.SceneGameObjects()) if (g.m_Tag == tag && g.activeInHierarchy) l.Add(g);
-            return l.ToArray();
-        }
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             var g = new GameObject(type.ToString());
             g.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Sphere) g.AddComponent<SphereCollider>(); else g.AddComponent<BoxCollider>();
+            g.AddComponent<BoxCollider>();
             return g;
         }
     }
@@ -162,33 +137,16 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject == null ? null : m_GameObject.m_Transform; } }
         public override string name { get { return m_GameObject == null ? "" : m_GameObject.name; } set { if (m_GameObject != null) m_GameObject.name = value; } }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+        public string tag { get { return m_GameObject.tag; } }
 
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public Component GetComponentInChildren(Type type) { return m_GameObject.GetComponentInChildren(type); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_GameObject.GetComponentsInChildren(type, includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public Component GetComponentInParent(Type type) { return m_GameObject.GetComponentInParent(type); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
 
         public Rigidbody rigidbody { get { return m_GameObject.rigidbody; } }
         public Collider collider { get { return m_GameObject.collider; } }
-        public Renderer renderer { get { return m_GameObject.renderer; } }
         public Camera camera { get { return m_GameObject.camera; } }
-        public AudioSource audio { get { return m_GameObject.audio; } }
-        public Animation animation { get { return m_GameObject.animation; } }
-        public Light light { get { return m_GameObject.light; } }
-        public ParticleSystem particleSystem { get { return m_GameObject.particleSystem; } }
-
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-        public void BroadcastMessage(string methodName) { m_GameObject.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object value) { m_GameObject.BroadcastMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -201,27 +159,10 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool m_Started;
-        public bool useGUILayout = true;
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var r = Runtime.CallMessage(this, methodName, value == null ? null : new[] { value }, true) as IEnumerator;
-            return r == null ? null : Runtime.StartCoroutine(this, r, methodName);
-        }
-        public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, c => c.m_Routine == routine); }
-        public void StopCoroutine(Coroutine routine) { Runtime.StopCoroutines(this, c => c == routine); }
-        public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, c => c.m_MethodName == methodName); }
-        public void StopAllCoroutines() { Runtime.StopCoroutines(this, c => true); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine); }
 
         public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Runtime.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Runtime.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return Runtime.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -21,12 +21,10 @@ namespace UnityEngine
         public static void Frames(int n) { for (int i = 0; i < n; i++) Runtime.Frame(); }
         public static void BeginSceneBuild() { Runtime.BeginBuild(); }
         public static void EndSceneBuild() { Runtime.EndBuild(); }
-        public static void Reset() { Runtime.Reset(); OnUpdate = null; }
+        public static void Reset() { Runtime.Reset(); OnUpdate = null; Random.Reseed(); }
         public static IEnumerable<Object> LiveObjects(Type t) { return Runtime.Live(t); }
         /// <summary>Marks a GameObject hierarchy as an asset (a prefab): outside the scene, it gets no messages and is not found.</summary>
         public static void MakeAsset(GameObject prefab) { Runtime.MakeAsset(prefab); }
-        /// <summary>Calls a message (e.g. OnApplicationPause with true) on every live MonoBehaviour of active objects.</summary>
-        public static void Broadcast(string message, params object[] args) { Runtime.BroadcastAll(message, args); }
 
         internal static void RaiseUpdate()
         {
@@ -42,17 +40,10 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Runtime.s_InFixed ? fixedDeltaTime : Runtime.s_DeltaTime; } }
-        public static float time { get { return (float)Runtime.s_Time; } }
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float maximumDeltaTime = 1f / 3f;
-        public static float fixedTime { get { return (float)Runtime.s_FixedTime; } }
         public static float realtimeSinceStartup { get { return (float)Runtime.s_RealTime; } }
-        public static float unscaledTime { get { return (float)Runtime.s_RealTime; } }
         public static float unscaledDeltaTime { get { return Runtime.s_UnscaledDelta; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float timeSinceLevelLoad { get { return (float)(Runtime.s_Time - Runtime.s_LevelLoadTime); } }
-        public static int frameCount { get { return Runtime.s_FrameCount; } }
     }
 
     internal sealed class InvokeEntry { public MonoBehaviour Owner; public string Method; public double At; public float Repeat; }
@@ -64,14 +55,13 @@ namespace UnityEngine
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly List<Object> s_PendingDestroy = new List<Object>();
-        static readonly List<KeyValuePair<Object, double>> s_TimedDestroy = new List<KeyValuePair<Object, double>>();
         static List<Component> s_BuildList;
         internal static string s_PendingScene;
         static readonly List<AsyncOperation> s_SceneOps = new List<AsyncOperation>();
         internal static string s_LoadedLevel = "";
         static bool s_QuitSent;
 
-        internal static double s_Time, s_FixedTime, s_RealTime, s_LevelLoadTime;
+        internal static double s_Time, s_FixedTime, s_RealTime;
         internal static float s_DeltaTime, s_UnscaledDelta;
         internal static int s_FrameCount;
         internal static bool s_InFixed;
@@ -87,8 +77,7 @@ namespace UnityEngine
             if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract) { Debug.LogError("AddComponent: cannot add " + t); return null; }
             if (t == typeof(Transform) && g.m_Transform != null) return g.m_Transform;
             foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (rt != null && g.GetComponent(rt) == null) AddComponent(g, rt);
+                if (g.GetComponent(rc.m_Type) == null) AddComponent(g, rc.m_Type);
             var c = (Component)Activator.CreateInstance(t, true);
             c.m_GameObject = g;
             g.m_Components.Add(c);
@@ -109,9 +98,9 @@ namespace UnityEngine
         {
             if (c.m_Awoken || c.m_Destroyed) return;
             c.m_Awoken = true;
-            CallMessage(c, "Awake", null, false);
+            CallMessage(c, "Awake");
             var b = c as Behaviour;
-            if (b != null && b.m_Enabled && !c.m_Destroyed && c.m_GameObject.activeInHierarchy) CallMessage(c, "OnEnable", null, false);
+            if (b != null && b.m_Enabled && !c.m_Destroyed && c.m_GameObject.activeInHierarchy) CallMessage(c, "OnEnable");
         }
 
         internal static void BeginBuild() { if (s_BuildList == null) s_BuildList = new List<Component>(); }
@@ -159,12 +148,12 @@ namespace UnityEngine
                     {
                         if (!go.activeInHierarchy) break;
                         if (!c.m_Awoken) { if (s_BuildList == null || !s_BuildList.Contains(c)) Awaken(c); }
-                        else if (c is Behaviour b && b.m_Enabled && c is MonoBehaviour) CallMessage(c, "OnEnable", null, false);
+                        else if (c is Behaviour b && b.m_Enabled && c is MonoBehaviour) CallMessage(c, "OnEnable");
                     }
                     else if (c is MonoBehaviour mb)
                     {
-                        if (mb.m_Awoken && mb.m_Enabled) CallMessage(c, "OnDisable", null, false);
-                        StopCoroutines(mb, co => true);
+                        if (mb.m_Awoken && mb.m_Enabled) CallMessage(c, "OnDisable");
+                        StopCoroutines(mb);
                     }
                 }
             }
@@ -176,7 +165,7 @@ namespace UnityEngine
             b.m_Enabled = value;
             if (!(b is MonoBehaviour) || b.m_Destroyed || b.m_GameObject == null || b.m_GameObject.m_Asset || !b.m_GameObject.activeInHierarchy) return;
             if (!b.m_Awoken) { if (value && (s_BuildList == null || !s_BuildList.Contains(b))) Awaken(b); return; }
-            CallMessage(b, value ? "OnEnable" : "OnDisable", null, false);
+            CallMessage(b, value ? "OnEnable" : "OnDisable");
         }
 
         // ---------------- messages ----------------
@@ -202,14 +191,12 @@ namespace UnityEngine
             return m;
         }
 
-        internal static bool HasMethod(Component c, string name) { return FindMethod(c.GetType(), name, 0) != null; }
-
         /// <summary>Calls a message by name; an exception is logged and the frame goes on.</summary>
-        internal static object CallMessage(Component c, string name, object[] args, bool wantResult)
+        internal static object CallMessage(Component c, string name)
         {
-            var m = FindMethod(c.GetType(), name, args == null ? 0 : args.Length);
+            var m = FindMethod(c.GetType(), name, 0);
             if (m == null) return null;
-            return Invoke(c, m, args);
+            return Invoke(c, m, null);
         }
 
         static object Invoke(Component c, MethodInfo m, object[] args)
@@ -221,30 +208,25 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void Send(GameObject g, string name, object[] args, bool broadcast, SendMessageOptions options)
+        internal static void Send(GameObject g, string name, object[] args)
         {
             bool any = false;
-            var targets = new List<GameObject>();
-            if (broadcast) { foreach (var t in g.transform.SelfAndDescendants()) if (t.m_GameObject.activeInHierarchy) targets.Add(t.m_GameObject); }
-            else targets.Add(g);
-            foreach (var go in targets)
-                foreach (var c in go.m_Components.ToArray())
-                {
-                    if (c.m_Destroyed || !(c is MonoBehaviour)) continue;
-                    var m = FindMethod(c.GetType(), name, args == null ? 0 : args.Length);
-                    if (m == null) continue;
-                    any = true;
-                    Invoke(c, m, args);
-                }
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + name + " has no receiver!");
+            foreach (var c in g.m_Components.ToArray())
+            {
+                if (c.m_Destroyed || !(c is MonoBehaviour)) continue;
+                var m = FindMethod(c.GetType(), name, args.Length);
+                if (m == null) continue;
+                any = true;
+                Invoke(c, m, args);
+            }
+            if (!any) Debug.LogError("SendMessage " + name + " has no receiver!");
         }
 
-        internal static void BroadcastAll(string name, object[] args)
+        internal static void BroadcastAll(string name)
         {
             foreach (var c in s_Components.ToArray())
                 if (c is MonoBehaviour && InScene(c) && c.m_Awoken && c.m_GameObject.activeInHierarchy)
-                    CallMessage(c, name, args, false);
+                    CallMessage(c, name);
         }
 
         // ---------------- finding ----------------
@@ -272,32 +254,16 @@ namespace UnityEngine
             }
         }
 
-        internal static GameObject FindGameObject(string path)
+        internal static GameObject FindGameObject(string name)
         {
-            if (string.IsNullOrEmpty(path)) return null;
-            bool rooted = path.StartsWith("/");
-            var parts = path.Trim('/').Split('/');
-            foreach (var g in SceneGameObjects())
-            {
-                if (!g.activeInHierarchy || g.name != parts[parts.Length - 1]) continue;
-                var t = g.transform; bool ok = true;
-                for (int i = parts.Length - 2; i >= 0 && ok; i--)
-                {
-                    t = t.m_Parent;
-                    ok = t != null && t.name == parts[i];
-                }
-                if (ok && rooted && t.m_Parent != null) ok = false;
-                if (ok) return g;
-            }
+            foreach (var g in SceneGameObjects()) if (g.activeInHierarchy && g.name == name) return g;
             return null;
         }
 
         // ---------------- destruction ----------------
-        internal static void Destroy(Object o, float t)
+        internal static void Destroy(Object o)
         {
-            if (Object.IsNull(o)) return;
-            if (t <= 0f) { if (!s_PendingDestroy.Contains(o)) s_PendingDestroy.Add(o); }
-            else s_TimedDestroy.Add(new KeyValuePair<Object, double>(o, s_Time + t));
+            if (!Object.IsNull(o) && !s_PendingDestroy.Contains(o)) s_PendingDestroy.Add(o);
         }
 
         internal static void DontDestroy(Object o)
@@ -316,11 +282,11 @@ namespace UnityEngine
                 foreach (var t in all)
                     if (t.m_GameObject.activeInHierarchy && !t.m_GameObject.m_Asset)
                         foreach (var c in t.m_GameObject.m_Components.ToArray())
-                            if (c is MonoBehaviour mb && mb.m_Awoken && mb.m_Enabled && !mb.m_Destroyed) CallMessage(c, "OnDisable", null, false);
+                            if (c is MonoBehaviour mb && mb.m_Awoken && mb.m_Enabled && !mb.m_Destroyed) CallMessage(c, "OnDisable");
                 foreach (var t in all)
                     if (!t.m_GameObject.m_Asset)
                         foreach (var c in t.m_GameObject.m_Components.ToArray())
-                            if (c is MonoBehaviour && c.m_Awoken && !c.m_Destroyed) CallMessage(c, "OnDestroy", null, false);
+                            if (c is MonoBehaviour && c.m_Awoken && !c.m_Destroyed) CallMessage(c, "OnDestroy");
                 if (g.transform.m_Parent != null) g.transform.m_Parent.m_Children.Remove(g.transform);
                 foreach (var t in all)
                 {
@@ -335,8 +301,8 @@ namespace UnityEngine
                 var go = c.m_GameObject;
                 if (c is MonoBehaviour mb && !go.m_Asset && mb.m_Awoken)
                 {
-                    if (mb.m_Enabled && go.activeInHierarchy) CallMessage(c, "OnDisable", null, false);
-                    CallMessage(c, "OnDestroy", null, false);
+                    if (mb.m_Enabled && go.activeInHierarchy) CallMessage(c, "OnDisable");
+                    CallMessage(c, "OnDestroy");
                 }
                 c.m_Destroyed = true;
                 go.m_Components.Remove(c);
@@ -348,28 +314,18 @@ namespace UnityEngine
         // ---------------- Instantiate ----------------
         static readonly HashSet<Type> s_EngineBases = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform) };
 
-        internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
+        internal static Object Clone(Object original)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            var srcGo = original as GameObject ?? (original as Component)?.m_GameObject;
-            if (srcGo == null)
-            {
-                var copy = (Object)MemberwiseCloneOf(original);
-                for (var ty = copy.GetType(); ty != typeof(Object); ty = ty.BaseType)
-                    foreach (var f in ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        f.SetValue(copy, Redirect(f.GetValue(original), new Dictionary<object, object>(), 0, false));
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            var srcGo = original as GameObject ?? ((Component)original).m_GameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            var created = new List<Component>();
             bool building = s_BuildList != null;
             if (!building) s_BuildList = new List<Component>();
             var srcT = srcGo.transform;
             var root = CloneTree(srcT, null, map);
             root.m_GameObject.name = srcGo.name + "(Clone)";
-            root.position = pos ?? srcT.position;
-            root.rotation = rot ?? srcT.rotation;
+            root.position = srcT.position;
+            root.rotation = srcT.rotation;
             root.localScale = srcT.localScale;
             // copy fields, redirecting references into the clone
             foreach (var kv in map)
@@ -458,7 +414,7 @@ namespace UnityEngine
         static object MemberwiseCloneOf(object o) { return s_MemberwiseClone.Invoke(o, null); }
 
         // ---------------- coroutines ----------------
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (Object.IsNull(owner) || !owner.m_GameObject.activeInHierarchy)
@@ -466,7 +422,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + (owner == null ? "" : owner.name) + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = owner, m_Routine = routine, m_MethodName = name };
+            var co = new Coroutine { m_Owner = owner, m_Routine = routine };
             s_Coroutines.Add(co);
             Step(co);
             return co;
@@ -483,7 +439,7 @@ namespace UnityEngine
             catch (Exception e) { co.m_Done = co.m_Failed = true; Debug.LogException(e); return; }
             var y = co.m_Routine.Current;
             if (y is WaitForSeconds w) { co.m_Wait = w; co.m_WaitUntil = s_Time + w.m_Seconds; }
-            else if (y is IEnumerator e) co.m_Wait = StartCoroutine(co.m_Owner, e, null);
+            else if (y is IEnumerator e) co.m_Wait = StartCoroutine(co.m_Owner, e);
             else if (y is Coroutine || y is AsyncOperation || y is WWW) co.m_Wait = y;
         }
 
@@ -514,23 +470,15 @@ namespace UnityEngine
             s_Coroutines.RemoveAll(c => c.m_Done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (var co in s_Coroutines) if (co.m_Owner == (object)owner && match(co)) co.m_Done = true;
+            foreach (var co in s_Coroutines) if (co.m_Owner == (object)owner) co.m_Done = true;
         }
 
         // ---------------- Invoke ----------------
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
         {
             s_Invokes.Add(new InvokeEntry { Owner = owner, Method = method, At = s_Time + Math.Max(0f, time), Repeat = repeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            s_Invokes.RemoveAll(e => e.Owner == (object)owner && (method == null || e.Method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Exists(e => e.Owner == (object)owner && (method == null || e.Method == method));
         }
         static void RunInvokes()
         {
@@ -539,7 +487,7 @@ namespace UnityEngine
                 if (Object.IsNull(e.Owner)) { s_Invokes.Remove(e); continue; }
                 if (s_Time + Eps < e.At || !s_Invokes.Contains(e)) continue;
                 if (e.Repeat > 0f) e.At += e.Repeat; else s_Invokes.Remove(e);
-                CallMessage(e.Owner, e.Method, null, false);
+                CallMessage(e.Owner, e.Method);
             }
         }
 
@@ -556,8 +504,8 @@ namespace UnityEngine
                 var mb = c as MonoBehaviour;
                 if (mb == null || mb.m_Started || !Runs(c)) continue;
                 mb.m_Started = true;
-                var r = CallMessage(c, "Start", null, true) as IEnumerator;
-                if (r != null) StartCoroutine(mb, r, "Start");
+                var r = CallMessage(c, "Start") as IEnumerator;
+                if (r != null) StartCoroutine(mb, r);
             }
         }
 
@@ -576,9 +524,8 @@ namespace UnityEngine
             foreach (var c in s_Components.ToArray())
             {
                 var rb = c as Rigidbody;
-                if (rb == null || !InScene(c) || rb.isKinematic || !c.m_GameObject.activeInHierarchy) continue;
+                if (rb == null || !InScene(c) || !c.m_GameObject.activeInHierarchy) continue;
                 if (rb.useGravity) rb.velocity += Physics.gravity * dt;
-                if (rb.drag > 0f) rb.velocity *= 1f / (1f + rb.drag * dt);
                 var t = c.transform;
                 t.position += rb.velocity * dt;
                 var av = rb.angularVelocity;
@@ -614,14 +561,12 @@ namespace UnityEngine
             RunInvokes();
             RunMessage("LateUpdate", true);
 
-            foreach (var kv in s_TimedDestroy.ToArray())
-                if (s_Time + Eps >= kv.Value) { s_TimedDestroy.Remove(kv); Destroy(kv.Key, 0f); }
             while (s_PendingDestroy.Count > 0)
             {
                 var l = s_PendingDestroy.ToArray(); s_PendingDestroy.Clear();
                 foreach (var o in l) DestroyNow(o);
             }
-            if (Host.QuitRequested && !s_QuitSent) { s_QuitSent = true; BroadcastAll("OnApplicationQuit", null); }
+            if (Host.QuitRequested && !s_QuitSent) { s_QuitSent = true; BroadcastAll("OnApplicationQuit"); }
             if (s_PendingScene != null) LoadScene();
         }
 
@@ -641,14 +586,13 @@ namespace UnityEngine
             s_PendingDestroy.Clear();
             s_PendingScene = null;
             s_LoadedLevel = name;
-            s_LevelLoadTime = s_Time;
             var loader = Host.SceneLoader;
             if (loader != null)
             {
                 try { loader(name); } catch (Exception e) { Debug.LogException(e); }
             }
             else Debug.LogWarning("No scene loader for " + name);
-            foreach (var op in s_SceneOps) { op.m_Done = true; op.m_Progress = 1f; }
+            foreach (var op in s_SceneOps) op.m_Done = true;
             s_SceneOps.Clear();
         }
 
@@ -657,13 +601,12 @@ namespace UnityEngine
             foreach (var c in s_Components) c.m_Destroyed = true;
             foreach (var g in s_GameObjects) g.m_Destroyed = true;
             s_Components.Clear(); s_GameObjects.Clear();
-            s_Coroutines.Clear(); s_Invokes.Clear(); s_PendingDestroy.Clear(); s_TimedDestroy.Clear();
+            s_Coroutines.Clear(); s_Invokes.Clear(); s_PendingDestroy.Clear();
             s_BuildList = null; s_PendingScene = null; s_SceneOps.Clear(); s_LoadedLevel = "";
-            s_Time = s_FixedTime = s_RealTime = s_LevelLoadTime = 0; s_DeltaTime = s_UnscaledDelta = 0f; s_FrameCount = 0;
+            s_Time = s_FixedTime = s_RealTime = 0; s_DeltaTime = s_UnscaledDelta = 0f; s_FrameCount = 0;
             s_InFixed = false; s_QuitSent = false;
             Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
             Host.QuitRequested = false;
-            PlayerPrefs.DeleteAll();
         }
     }
 }

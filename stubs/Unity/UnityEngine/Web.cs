@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
         public Dictionary<string, string> headers
         {
             get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
@@ -35,7 +34,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly object s_Lock = new object();
         static int s_InFlight;
@@ -43,23 +42,17 @@ namespace UnityEngine
         volatile bool m_Done;
         string m_Error;
         byte[] m_Bytes = new byte[0];
-        Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
-        public readonly string url;
 
-        public WWW(string url) { this.url = url; Start(null, null); }
-        public WWW(string url, WWWForm form) { this.url = url; Start(form.data, form.headers); }
-        public WWW(string url, byte[] postData) { this.url = url; Start(postData ?? new byte[0], null); }
+        public WWW(string url) { Start(url, null, null); }
+        public WWW(string url, WWWForm form) { Start(url, form.data, form.headers); }
         public WWW(string url, byte[] postData, Hashtable headers)
         {
-            this.url = url;
             var h = new Dictionary<string, string>();
             if (headers != null) foreach (DictionaryEntry e in headers) h[e.Key.ToString()] = e.Value == null ? "" : e.Value.ToString();
-            Start(postData ?? new byte[0], h);
+            Start(url, postData ?? new byte[0], h);
         }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) { this.url = url; Start(postData ?? new byte[0], headers); }
 
         public bool isDone { get { return m_Done; } }
-        public float progress { get { return m_Done ? 1f : 0f; } }
         public string error { get { return m_Done ? m_Error : null; } }
         public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
         public string text
@@ -71,9 +64,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(b, skip, b.Length - skip);
             }
         }
-        public Dictionary<string, string> responseHeaders { get { return m_Done ? m_ResponseHeaders : new Dictionary<string, string>(); } }
-        public Texture2D texture { get { var t = new Texture2D(4, 4); t.LoadImage(bytes); return t; } }
-        public void Dispose() { }
 
         /// <summary>Blocks until no request is in flight (at most the client timeout): Host.Frame calls it so that
         /// game time, which runs faster than the clock, does not race ahead of the local server's answers.</summary>
@@ -89,7 +79,7 @@ namespace UnityEngine
                 }
         }
 
-        void Start(byte[] post, Dictionary<string, string> headers)
+        void Start(string url, byte[] post, Dictionary<string, string> headers)
         {
             lock (s_Lock) s_InFlight++;
             Task.Run(async () =>
@@ -124,11 +114,6 @@ namespace UnityEngine
                     using (var resp = await s_Client.SendAsync(req).ConfigureAwait(false))
                     {
                         m_Bytes = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                        var rh = new Dictionary<string, string>();
-                        foreach (var h in resp.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                        foreach (var h in resp.Content.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                        rh["STATUS"] = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
-                        m_ResponseHeaders = rh;
                         if (!resp.IsSuccessStatusCode) m_Error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                     }
                 }
