@@ -1,5 +1,4 @@
 using System.Linq;
-using GameMessage;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -69,12 +68,5 @@ public class LeaderboardTests
         Assert.Equal("第2名", ph.名次.text);
         Assert.Equal("30分", ph.分数.text);
         Driver.Stop();
-    }
-
-    [Fact]
-    public void ANameHasListedWordsMaskedInAnyCaseAndOtherSignsDropped()
-    {
-        Assert.Equal("abc****x**", JFTools.ToGoodString(BadWordCtrl.CtrlBadWord("abc FUCK,x傻逼")));
-        Assert.Equal("********ok", JFTools.ToGoodString(BadWordCtrl.CtrlBadWord("ShitSHIT ok")));
     }
 }

@@ -28,5 +28,6 @@ public class OwnCodeTests
     {
         Assert.Equal("abc****xyz", GameMessage.BadWordCtrl.CtrlBadWord("abcFUCKxyz"));
         Assert.Equal("小明", GameMessage.BadWordCtrl.CtrlBadWord("小明"));
+        Assert.Equal("abc****x**", JFTools.ToGoodString(GameMessage.BadWordCtrl.CtrlBadWord("abc FUCK,x傻逼")));
     }
 }
