@@ -22,6 +22,8 @@ namespace UnityEngine
         public static void BeginSceneBuild() { Runtime.BeginBuild(); }
         public static void EndSceneBuild() { Runtime.EndBuild(); }
         public static void Reset() { Runtime.Reset(); OnUpdate = null; Random.Reseed(); }
+        /// <summary>Blocks until the game's web requests in flight are answered (before the host stops the server they go to).</summary>
+        public static void WaitRequests() { WWW.WaitInFlight(); }
         public static IEnumerable<Object> LiveObjects(Type t) { return Runtime.Live(t); }
         /// <summary>Marks a GameObject hierarchy as an asset (a prefab): outside the scene, it gets no messages and is not found.</summary>
         public static void MakeAsset(GameObject prefab) { Runtime.MakeAsset(prefab); }
