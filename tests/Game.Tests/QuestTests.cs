@@ -33,8 +33,10 @@ public class QuestTests
     public void FinishedQuestsAndAchievementsAreClaimedOnceFromThePanelAndTheSaveKeepsThem()
     {
         string data = NewData();
+        UnityEngine.Random.seed = 4;                            // the day's pick is random: this sequence opens quest 8
         ToMenu(data);
         AchievementData quest = OpenQuest();
+        Assert.Equal("累计完成三次飞行", quest.desc);
         Tap("MenuManage.ChangeState Quest", 40);
         Assert.True(Row(quest.desc).buttons_未完成.activeSelf);
         Assert.Equal(8, Host.LiveObjects(typeof(QuestItem)).Count());
@@ -44,7 +46,8 @@ public class QuestTests
 
         Tap("MenuManage.Back");
         RunWith20Stars();                                       // 单局成功拾取20个星星: 200 gold
-        QuestMain.AddEventAch(quest.index, quest.condition.Data);   // the open quest's own event, as much as it asks
+        for (int i = 0; i < 2; i++) { StartRun(); CrashIntoARing(); ResultsToMenu(); }
+        Driver.Frames(30);
         double gold = PlayerInterface.GetGold();
         Tap("MenuManage.ChangeState Quest", 40);
         var bg = (QuestBGPanel)Driver.Live("QuestBGPanel");

@@ -208,8 +208,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_Rng = new System.Random();
-        // Host.Reset starts each launch on the same sequence, so a test's run is repeatable.
-        internal static void Reseed() { s_Rng = new System.Random(0); }
+        /// <summary>Starts the sequence anew from this value (a test that needs a repeatable run sets it).</summary>
+        public static int seed { set { s_Rng = new System.Random(value); } }
         // float range: min and max inclusive; int range: max exclusive.
         public static float Range(float min, float max) { return min + (float)s_Rng.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : s_Rng.Next(min, max); }

@@ -21,7 +21,7 @@ namespace UnityEngine
         public static void Frames(int n) { for (int i = 0; i < n; i++) Runtime.Frame(); }
         public static void BeginSceneBuild() { Runtime.BeginBuild(); }
         public static void EndSceneBuild() { Runtime.EndBuild(); }
-        public static void Reset() { Runtime.Reset(); OnUpdate = null; Random.Reseed(); }
+        public static void Reset() { Runtime.Reset(); OnUpdate = null; }
         /// <summary>Blocks until the game's web requests in flight are answered (before the host stops the server they go to).</summary>
         public static void WaitRequests() { WWW.WaitInFlight(); }
         public static IEnumerable<Object> LiveObjects(Type t) { return Runtime.Live(t); }
