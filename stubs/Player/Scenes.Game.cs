@@ -176,7 +176,7 @@ public static partial class Scenes
         var um = Child<UIManage>(ui, "UIManage");
         um.player = player;
 
-        // HUD: stars, metres, pause button, pause menu and the 3-2-1 countdown.
+        // HUD: stars, metres, pause button, pause menu; the 3-2-1 countdown.
         var game = Child<UIGameP>(ui, "UIGame");
         game.gameObject.AddComponent<UIPlayTween>();
         game.星星 = Label(game.gameObject, "星星");
@@ -184,7 +184,9 @@ public static partial class Scenes
         game.暂停按钮 = Child<BoxCollider>(game.gameObject, "ButtonPause");   // `tap UIManage.暂停`
         game.暂停Menu = Obj("暂停Menu", game.gameObject, false);             // `tap UIManage.继续` / `tap UIManage.返回`
         Label(game.暂停Menu, "Label", "暂停");
-        game.倒数 = Obj("倒数", game.gameObject, false);
+        // The countdown sits beside the HUD, not in it: a dash hides the HUD (UIManage.IsDaohang) while the
+        // countdown may still be up, and its GO must not start the run again when the HUD comes back.
+        game.倒数 = Obj("倒数", ui, false);
         game.倒数.AddComponent<UIPlayAnimation>();
         game.倒数.AddComponent<UIPauseToResume>();
         var clip = game.倒数.AddComponent<CountdownClip>();

@@ -174,5 +174,9 @@ public class InRunTests
         Assert.Equal(0, Count(11));
         Assert.True(Buffs.HasBuff(1011));                       // the dash
         Assert.True(PlayerInfo.Player.InNavigate);
+        Until(() => { Fly(1); return !PlayerInfo.Player.InNavigate; }, 20);   // the dash ends, the HUD comes back
+        float distance = PlayerInfo.Runtime.FlyDistance;
+        Fly(5);
+        Assert.True(PlayerInfo.Runtime.FlyDistance > distance); // the same run goes on
     }
 }
