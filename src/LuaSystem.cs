@@ -21,7 +21,7 @@ public class LuaSystem : MonoBehaviour{
 	public void DoLuaFile(string Filename) {
 		string filepath = null;
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
-			filepath = Application.dataPath + "/Raw/" + Filename;
+			filepath = "file://" + Application.dataPath + "/Raw/" + Filename;
 		}
 		else if (Application.platform == RuntimePlatform.Android) {
 			// On Android, streaming assets are inside the APK and must be read through the jar
@@ -38,6 +38,9 @@ public class LuaSystem : MonoBehaviour{
 
 	public IEnumerator IEDoLuaFile(string Filename, int workindex) {
 		yield return StartCoroutine(LoadWWW(Filename, workindex));
+		// Files run in the order they were queued: each waits for the one before it.
+		while (workList.ContainsKey(workindex - 1) && !workList[workindex - 1].isDone)
+			yield return 1;
 		// isDone is set only after loading finishes; a download error throws before it, so that
 		// task never completes.
 		LuaWWWST thistask = workList[workindex];
@@ -60,8 +63,8 @@ public class LuaSystem : MonoBehaviour{
 
 
 	/// <summary>
-	/// Waits until every queued file is done before the callback. Files are run as each finishes,
-	/// so load order is not guaranteed.
+	/// Waits until every queued file is done before the callback. Files are run in the order they
+	/// were queued.
 	/// </summary>
 	IEnumerator WaitDoneAndGo(Action callback) {
 		while (true) {
@@ -219,14 +222,16 @@ public class LuaData {
 			case LuaType.LUA_TTABLE: {
 				TTABLE tb = new TTABLE();
 				lua.PushNil();
-				// Next pops the key and pushes the next pair; the Pop keeps the key on top for the
+				// Next pops the key and pushes the next pair; the key is read from a copy (ToString
+				// turns a number into a string in place), and the Pop keeps the key on top for the
 				// next call.
-				while (lua.Next(-2)) {
+				while (lua.Next(idx < 0 ? idx - 1 : idx)) {
 					object data;
 					if (!ToData(lua, -1, out data))
 						return false;
-					tb[lua.ToString(-2)] = data;
-					lua.Pop(1);
+					lua.PushValue(-2);
+					tb[lua.ToString(-1)] = data;
+					lua.Pop(2);
 				}
 				obj = tb;
 				break;
@@ -268,8 +273,8 @@ public class LuaData {
 			lua.NewTable();
 			TTABLE tb = (TTABLE)obj;
 			foreach (var pair in tb) {
-				PushData(lua, pair.Key);
-				PushData(lua, pair.Value);
+				if (!PushData(lua, pair.Key) || !PushData(lua, pair.Value))
+					return false;
 				lua.SetTable(-3);
 			}
 		}

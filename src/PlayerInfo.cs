@@ -106,7 +106,7 @@ public class PlayerProp {
 
 	public PlayerProp(){
 		VIT             = 10; // 默认增加10点体力
-		ModelChoice     = 3; // 玩家角色选择（默认选择玛玛）
+		ModelChoice     = 2; // 玩家角色选择（默认选择玛玛）
 		DailyQuestDate  = DateTime.Now; // 每日任务默认是现在
 		// Twelve daily quest slots; QuestMax limits how many are used.
 		DailyQuestGifted      = new PlayerFlags (12);
@@ -115,8 +115,7 @@ public class PlayerProp {
 		AchievementFinished   = new PlayerFlags (1024);
 		HavedPet              = new PlayerFlags (512);
 		buyGoodList           = new List<PlayerBuyGoodST> ();
-		// Only model 2 gets an entry by default, while ModelChoice starts at 3. A model with no
-		// entry is handled by CharProp.
+		// Only model 2 gets an entry by default, and ModelChoice starts on it.
 		charaList             = new Dictionary<int, CharacterProp>(){{2, new CharacterProp ()}}; // 默认会有个
 		petList               = new Dictionary<Guid, PetSaveStruct>();
         // Must stay larger than the highest jx index in use, which is 12 now.
@@ -360,7 +359,6 @@ public class PlayerInfo{
 	public static PlayerRuntimeProp Runtime = new PlayerRuntimeProp();
 	public static PlayerSetting     Setting = new PlayerSetting();
 	public static PlayerAuth 		Auth    = new PlayerAuth();
-	public static PlayerOtherInfo   OtherInfo = new PlayerOtherInfo();
 	public static PlayerRankings    RankingLists = new PlayerRankings();
 
 	public static bool PlayerLoaded = false; // 标示从数据库中读取到数据(至少是尝试过)
@@ -381,6 +379,7 @@ public class PlayerInfo{
 	// 相关配置策划需求..............
 	#region ConfigAdded
 	public static int ChannelID = 1; // 渠道ID，默认为1
+	public static PlayerOtherInfo   OtherInfo = new PlayerOtherInfo(); // after Version, UnitType and ChannelID, which it copies
 	public static bool IsMale { // 是男人吗？
 		// Player must not be null, so this can only be used during a game.
 		get{return Player.ModelID == 1 || Player.ModelID == 2;} // 1是帅克自然，2是帅克黑暗(为什么人家没有名字啊～)

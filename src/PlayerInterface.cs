@@ -774,7 +774,7 @@ public static class PlayerInterface
 	{
 		ModelInfo mi = MenuGetModelInfo(modelid);
 
-		if (mi == null)
+		if (mi == null || !mi.isBuyed)
 		{
 			return false;
 		}

@@ -231,7 +231,7 @@ public class PlayerSave : MonoBehaviour
 
     public static bool HasKey(string key)
     {
-        return PlayerPrefs.HasKey(key);
+        return PlayerPrefs_HasKey(key);
     }
 
     public static object LoadFromString(string xmlstr, object def, string key = null)
@@ -609,7 +609,7 @@ public class PlayerSave : MonoBehaviour
                 string[] props = dstr.Split('@');
                 if ((props != null) && (props.Length == 2) && (props[0] == "OK"))
                 {
-                    PlayerPrefs.DeleteAll();
+                    PlayerPrefs_DeleteAll();
                     if (props[1] != string.Empty)
                     {
                         byte[] b = FromZipAndEcryptString(props[1]);
@@ -679,7 +679,7 @@ public class PlayerSave : MonoBehaviour
         else if (!www.text.StartsWith("OK@"))
         {
             Debug.LogError(www.text);
-            SaveStatus = "ERR:" + www.error;
+            SaveStatus = "ERR:" + www.text;
         }
         else
         {
@@ -793,7 +793,7 @@ public class PlayerSave : MonoBehaviour
         else if (!www.text.StartsWith("OK@"))
         {
             Debug.LogError(www.text);
-            SaveCharBuyRecordStatus = "ERR:" + www.error;
+            SaveCharBuyRecordStatus = "ERR:" + www.text;
         }
         else
         {
@@ -837,8 +837,8 @@ public class PlayerSave : MonoBehaviour
         else if (!www.text.StartsWith("OK@"))
         {
             Debug.LogError(www.text);
-            File.WriteAllBytes("C:/AAA.TXT", Encoding.UTF8.GetBytes(www.text));
-            SaveCharPayRecordStatus = "ERR:" + www.error;
+            File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "AAA.TXT"), Encoding.UTF8.GetBytes(www.text));
+            SaveCharPayRecordStatus = "ERR:" + www.text;
         }
         else
         {
@@ -918,7 +918,7 @@ public class PlayerSave : MonoBehaviour
         else if (!www.text.StartsWith("OK@"))
         {
             Debug.LogError(www.text);
-            UpdateRankingListStatus = "ERR:" + www.error;
+            UpdateRankingListStatus = "ERR:" + www.text;
         }
         else
         {

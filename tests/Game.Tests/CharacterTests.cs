@@ -72,6 +72,11 @@ public class CharacterTests
         Assert.True(UITongyong.Instance.UI钻石不足.tweenTarget.activeSelf);
         Assert.False(PlayerInterface.IsHaveCharacter(3));
         Assert.Equal(1199, PlayerInterface.GetJewel());
+        PlayerInterface.AddGold(200, MoneyGetByWay.debug);
+        Assert.False(PlayerInterface.LevelUp(3));                // not owned: no level bought with it
+        Assert.False(PlayerInterface.IsHaveCharacter(3));
+        Assert.Equal(200, PlayerInterface.GetGold());
+        PlayerInterface.SubGold(200);
 
         Tap("UIModel#1.OnClick", 40);
         PlayerInterface.AddGold(199, MoneyGetByWay.debug);

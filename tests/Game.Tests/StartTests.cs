@@ -37,6 +37,19 @@ public class StartTests
     }
 
     [Fact]
+    public void ATableResultBelowTheTopAndAnArrayComeBackWhole()
+    {
+        ToMenu();
+        LuaSystem.DoString("function 两表() return {a = 1}, {10, 20, 30} end");
+        object[] r = LuaSystem.GlobalPCall("两表");
+        Assert.Equal(1.0, ((LuaData.TTABLE)r[0])["a"]);
+        LuaData.TTABLE array = (LuaData.TTABLE)r[1];
+        Assert.Equal(3, array.Count);
+        Assert.Equal(30.0, array["3"]);
+        Driver.Stop();
+    }
+
+    [Fact]
     public void WithNoServerTheFailureDialogShowsAndClosingItQuits()
     {
         Driver.Launch("http://127.0.0.1:9/");

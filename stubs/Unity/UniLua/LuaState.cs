@@ -28,6 +28,7 @@ namespace UniLua
 		ulong ToUInt64(int idx);
 		string ToString(int idx);
 		void PushNil();
+		void PushValue(int idx);
 		void PushInteger(int n);
 		void PushNumber(double n);
 		void PushUInt64(ulong n);
@@ -145,10 +146,17 @@ namespace UniLua
 
 		public ulong ToUInt64(int idx) { return (ulong)ToNumber(idx); }
 
-		// Strings, and numbers as text; null for any other type. The stack value is left as it is.
-		public string ToString(int idx) { DynValue v = At(idx); return v == null ? null : v.CastToString(); }
+		// Strings, and numbers as text; null for any other type. A number is turned into that string
+		// in place, as lua_tolstring does.
+		public string ToString(int idx)
+		{
+			DynValue v = At(idx);
+			if (v != null && v.Type == DataType.Number) stack[idx > 0 ? idx - 1 : stack.Count + idx] = v = DynValue.NewString(v.CastToString());
+			return v == null ? null : v.CastToString();
+		}
 
 		public void PushNil() { Push(DynValue.Nil); }
+		public void PushValue(int idx) { Push(At(idx)); }
 		public void PushInteger(int n) { Push(DynValue.NewNumber(n)); }
 		public void PushNumber(double n) { Push(DynValue.NewNumber(n)); }
 		public void PushUInt64(ulong n) { Push(DynValue.NewNumber(n)); }
