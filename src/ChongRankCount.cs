@@ -32,6 +32,7 @@ public class ChongRankCount : MonoBehaviour {
                 GameObject tpre = (GameObject)Instantiate(Pre);
                 tpre.transform.parent = Pre.transform.parent;
                 tpre.transform.localScale = Vector3.one;
+                tpre.transform.localPosition = Pre.transform.localPosition + new Vector3(paddingX * i, 0, 0);
 
                 ranklist.Add(tpre);
             }

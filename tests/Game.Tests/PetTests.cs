@@ -141,4 +141,16 @@ public class PetTests
         Assert.Equal(pet.lastAddGift, (long)PlayerSave.Load("pt:0.lg", 0L));
         Driver.Stop();
     }
+
+    [Fact]
+    public void APetsStarsStandInARow()
+    {
+        ToMenu();
+        PlayerInterface.AddPet(109);                             // 月光小兔: four stars
+        OpenPets();
+        List<GameObject> stars = List.petItemList.Single().GridTrans.GetCount();
+        Assert.Equal(4, stars.Count);
+        Assert.Equal(4, stars.Select(s => s.transform.position.x).Distinct().Count());
+        Driver.Stop();
+    }
 }
