@@ -225,9 +225,9 @@ public class GoodList
                     int i = 0;
                     foreach (JsonData arg in args)
                     {
-                        // JSON args are stored as doubles, unlike the built-in entries, which use
-                        // int, float, string or enum values; code reading args must handle both.
-                        g.args[i] = (double)(arg);
+                        // Whole numbers are stored as int and strings as string, as in the built-in
+                        // entries; other numbers as doubles, where the built-in entries use floats.
+                        g.args[i] = arg.IsInt ? (object)(int)arg : arg.IsString ? (object)(string)arg : (double)(arg);
                         i++;
                     }
                 }
