@@ -372,6 +372,7 @@ public class PetConfig
                                 _TotalPointUp: 0.15f,
                                 _AddGoldUp: 0.2f,
                                 _RushTimeUp: 2f,
+                                _DailyQuestUp: 2,
                                 _AddBuff: -1,
                                 _AddJewel: 3,
                                 _AddTime: 5 * 3600)
@@ -405,6 +406,7 @@ public class PetConfig
                                 _ZoomTimeUp: 0f,
                                 _ColorStarUp: 2f,
                                 _RushTimeUp: 2.5f,
+                                _VIT_RenewUp: 60,
                                 _AddBuff: -1,
                                 _AddItem: 10,
                                 _AddTime: 5 * 3600)

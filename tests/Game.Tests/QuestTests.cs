@@ -104,6 +104,21 @@ public class QuestTests
     }
 
     [Fact]
+    public void APetsQuestBonusOpensMoreDailyQuests()
+    {
+        ToMenu();
+        PlayerInterface.SetPetProp(new[] { new PetSaveStruct(303) });   // 海洋精灵: five a day
+        for (int i = 0; i < 5; i++)
+        {
+            AchievementData quest = OpenQuest();
+            QuestMain.AddEventAch(quest.index, quest.condition.Data);
+            Assert.True(QuestMain.SendGift(quest.index));
+        }
+        Assert.DoesNotContain(QuestMain.datalist, d => d.Status == AchievementStatus.未完成);
+        Driver.Stop();
+    }
+
+    [Fact]
     public void ProgressIsKeptThroughTheSaveToTheNextStart()
     {
         string data = NewData();

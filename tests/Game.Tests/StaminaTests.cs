@@ -72,6 +72,10 @@ public class StaminaTests
         PlayerInterface.SetPetProp(new[] { new PetSaveStruct(205) });   // 龙王虾: 9 minutes
         Driver.Frames(10);
         Assert.Equal(6, PlayerInterface.GetVIT());
+        PlayerInfo.Prop.lastAddVIT = JFTools.GetNowSecLong() - 560;
+        PlayerInterface.SetPetProp(new[] { new PetSaveStruct(305) });   // 任性小钳: 9 minutes too
+        Driver.Frames(10);
+        Assert.Equal(7, PlayerInterface.GetVIT());
         Driver.Stop();
     }
 }
