@@ -225,9 +225,9 @@ public class GoodList
                     int i = 0;
                     foreach (JsonData arg in args)
                     {
-                        // Whole numbers are stored as int and strings as string, as in the built-in
-                        // entries; other numbers as doubles, where the built-in entries use floats.
-                        g.args[i] = arg.IsInt ? (object)(int)arg : arg.IsString ? (object)(string)arg : (double)(arg);
+                        // Whole numbers are stored as int, strings as string and other numbers as
+                        // float, as in the built-in entries.
+                        g.args[i] = arg.IsInt ? (object)(int)arg : arg.IsString ? (object)(string)arg : (float)(double)(arg);
                         i++;
                     }
                 }
