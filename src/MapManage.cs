@@ -180,7 +180,7 @@ public class MapManage : MonoBehaviour
         Vector2 vM = new Vector2(MapCurrent.position.x, MapCurrent.position.z);
 		if(Mathf.Abs(vP.x - vM.x)>map_size/2)
 		{
-			MapCurrent=vP.x>vM.x?current_group[current_map[0,1]]:current_group[current_map[2,1]];
+			MapCurrent=vP.x>vM.x?current_group[current_map[2,1]]:current_group[current_map[0,1]];
 			// The pattern is rolled after the new tile is read, so the lookup uses the indices
 			// from before the shift.
 			current_map.ShiftColumn();
@@ -189,7 +189,7 @@ public class MapManage : MonoBehaviour
 		// frame.
 		if(Mathf.Abs(vP.y - vM.y)>map_size/2)
 		{
-			MapCurrent=vP.y>vM.y?current_group[current_map[1,0]]:current_group[current_map[2,0]];
+			MapCurrent=vP.y>vM.y?current_group[current_map[1,0]]:current_group[current_map[1,2]];
 			current_map.ShiftRow();
 		}
 	}
@@ -215,8 +215,8 @@ public class MapManage : MonoBehaviour
         }
     }
     /// <summary>
-    /// Any style other than 0, 1 or 2 keeps the current group and music, but tile 0 is still moved
-    /// to the current position.
+    /// Any style other than 0, 1 or 2 keeps the current group and music, but the tile at the
+    /// pattern's centre is still moved to the current position.
     /// </summary>
     public void ChangeMap(int map_style)
     {
@@ -234,10 +234,11 @@ public class MapManage : MonoBehaviour
                 break;
         }
         Debug.LogWarning("MapCurrent: "+MapCurrent+",MapCurrentPos:"+MapCurrent.position);
-        // Tile 0 of the new group takes over the current tile's position, so the ground keeps
+        // The new group's tile at the pattern's centre (no neighbour cell names it, however far the
+        // pattern has been rolled) takes over the current tile's position, so the ground keeps
         // going with no jump.
-        current_group[0].Show(); current_group[0].position = MapCurrent.position;
-        MapCurrent = current_group[0];
+        current_group[current_map[1,1]].Show(); current_group[current_map[1,1]].position = MapCurrent.position;
+        MapCurrent = current_group[current_map[1,1]];
         Debug.LogWarning("MapCurrent After: " + MapCurrent + ",MapCurrentPos:" + MapCurrent.position);
         nowStyle = map_style;
     }
