@@ -11,11 +11,10 @@ public class Gift_Star : Gift
         float add = GoldAdd;
         PlayerInfo.Player.buffctrl.OnGold(this, ref add);
         PlayerInfo.Player.skillctrl.OnGold(ref add);
-        PlayerInfo.Player.AddStarPoint(add);
         if (IsColorStar)
         {
-            // The colour-star bonus is applied after the star points are added, so it only changes
-            // the number shown.
+            // The colour-star bonus is applied before the star points are added, so the number
+            // shown is the number added.
             add *= (1 + PlayerInfo.CharProp.ColorStarUp);
             UIHUD.Instance.ShowText("+ " + add);
             if (PlayerInfo.Player.ModelID == 2)
@@ -25,6 +24,7 @@ public class Gift_Star : Gift
             QuestMain.AddEventForType(typeof(Cond_彩星数), 1);
             AchievementMain.AddEventForType(typeof(Cond_彩星数), 1);
         }
+        PlayerInfo.Player.AddStarPoint(add);
 
         if (PlayerInfo.Player.buffctrl.HasBuff(1)) AchievementMain.AddEventAch((int)AchvType.Level_EatMagnet2Type, 1);
         QuestMain.AddEventForType(typeof(Cond_星星数), 1);
