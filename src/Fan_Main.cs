@@ -15,8 +15,9 @@ public class Fan_Main : MonoBehaviour
 	
 	}
 	
-	// Update is called once per frame
-	void Update ()
+	// Runs once per physics step: what the last step's OnTriggerStay calls gathered is applied once,
+	// scaled by the step's time (Time.deltaTime is the fixed step here)
+	void FixedUpdate ()
 	{
 		// No push while the player is navigating, but the list is still cleared so values do not
 		// build up.
@@ -26,7 +27,7 @@ public class Fan_Main : MonoBehaviour
 			pair.Key.rigidbody.velocity = pair.Key.rigidbody.velocity + (transform.rotation *Vector3.forward) * pair.Value * Time.deltaTime;
 		}
 
-		// Cleared every frame, so a push only lasts while OnTriggerStay keeps adding it.
+		// Cleared every physics step, so a push only lasts while OnTriggerStay keeps adding it.
 		AddSpeedList.Clear();
 	}
 }

@@ -49,9 +49,10 @@ public static partial class Scenes
         BuffModel(player.gameObject, "HelmetModel", (int)Buff.BuffID.护盾, 2001);
         BuffModel(player.gameObject, "MagnetModel", -3);
 
-        // A fan beside the start of the course: its zone pushes the flyer's centre along the fan's forward.
+        // A fan beside the start of the course, blowing across it: its zone pushes the flyer's centre along the fan's forward.
         GameObject fan = Obj("Fan");
         fan.transform.position = PlayerController.起始点 + new Vector3(0f, 0f, 120f);
+        fan.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
         var zone = Child<Fan_Zone>(fan, "Zone");
         zone.fan = fan.AddComponent<Fan_Main>();
         zone.addspeed = 30f;
