@@ -78,8 +78,10 @@ using System.Collections.Generic;
 			
 			if(diecallback!=null)
 			{
-				// Runs only for a death pop-up that timed out without a buff being clicked.
+				// Runs only for a death pop-up that timed out without a buff being clicked, and only
+				// once: a later pop-up must not run it again.
 				diecallback();
+				diecallback=null;
 			}
 		}
 		
