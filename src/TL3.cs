@@ -74,7 +74,7 @@ public class TL3 : MonoBehaviour
 					ctrl.parent = target;
 					// Unlike TL1, reparenting snaps it onto the target with identity rotation.
 					ctrl.localPosition = Vector3.zero;
-					ctrl.localRotation = new Quaternion ();
+					ctrl.localRotation = Quaternion.identity;
 				}
 			}
 		}
