@@ -77,10 +77,11 @@ public class PlayerCollisionCheck : MonoBehaviour
     }
     void Update()
     {
-        if (PlayerInfo.Setting.IsMusicON)
+        // With music off the looping source is still reached, so that it is stopped.
+        if (PlayerInfo.Setting.IsMusicON || yinxiaoSource.Count > 0)
         {
             AudioSource tgc = null;
-            if (Player.InNavigate)
+            if (Player.InNavigate && PlayerInfo.Setting.IsMusicON)
             {
                 // The looping source is created once and then reused, keyed by its clip.
                 if (!yinxiaoSource.TryGetValue(gift_heiguo, out tgc))

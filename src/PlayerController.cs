@@ -453,8 +453,8 @@ public class PlayerController : MonoBehaviour
 		PlayerCalcProps();
 		PlayerInfo.ReSet();
 		PlayerInfo.IsStart = true;		// 启动引擎
-		// rotation.y is a quaternion component, not an angle in degrees.
-		transform.rotation = Quaternion.Euler(0f, transform.rotation.y, 0f);	// 重置Player旋转
+		// Only the yaw (in degrees) is kept.
+		transform.rotation = Quaternion.Euler(0f, transform.rotation.eulerAngles.y, 0f);	// 重置Player旋转
 		rigidbody.velocity = InitialVelocity * (QuanManage.GetNextTrans().position - transform.position).normalized;		// 朝下一个圈子飞
 		buffctrl.OnStart();	// 公布游戏开始
 		PreCorpseGoForUse(false);

@@ -44,7 +44,7 @@ public class Quan : MonoBehaviour
     {
         Gift[] gifts = _GPre.GetComponentsInChildren<Gift>();
         GameObject gift = null;
-        // The gift type is drawn on every call. The last matching child of _GPre is cloned, and
+        // The gift type is drawn on every call. The first matching child of _GPre is cloned, and
         // nothing is placed if no child matches.
         LevelData.GiftType gType = LevelData.GetGType();
         for (int i = 0; i < gifts.Length; i++)
@@ -52,6 +52,7 @@ public class Quan : MonoBehaviour
             if (gifts[i].GType == gType)
             {
                 gift = (GameObject)GameObject.Instantiate(gifts[i].gameObject);
+                break;
             }
         }
         if (gift == null)

@@ -57,7 +57,7 @@ public class ZuanquanCam : MonoBehaviour {
 	
 	void Start()
 	{
-		if(null==pkCam)
+		if(null==pkCam && null!=Camera.main)
 		{
 			pkCam = Camera.main.gameObject;
 		}
@@ -65,6 +65,7 @@ public class ZuanquanCam : MonoBehaviour {
 		{
 			Debug.LogError("PaokuCam 没有找到 主摄像机!");
 			this.enabled = false;
+			return;
 		}else	//保护玩家
 		{
 			pkCam.camera.cullingMask = ~( 1<<5 | 1<<13);
