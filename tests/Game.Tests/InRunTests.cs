@@ -50,7 +50,11 @@ public class InRunTests
         string data = NewData();
         ToMenu(data);
         PlayerInterface.AddJewel(50, MoneyGetByWay.debug);      // the test's own wallet
+        PlayerInterface.AddGold(200, MoneyGetByWay.debug);
         Assert.True(PlayerInterface.BuyItem(9));                 // 死亡接力, 50 diamonds
+        ToCharacters();
+        Tap("UILvup.Show");
+        Tap("UILvup.LvupButton");                               // level 2: coloured stars give 1% more (彩星增益)
         WithOdds(() =>
         {
             StartRun();
@@ -65,9 +69,10 @@ public class InRunTests
             var colour = (Gift_Star)GiftOf(LevelData.GiftType.星星3);
             Driver.Hit(colour);
             Driver.Frames(1);
-            Assert.Equal(1 + colour.GoldAdd, PlayerInfo.Runtime.StarCount);
-            Assert.Equal((1 + colour.GoldAdd).ToString(), UI.UIGame.星星.text);
-            Assert.Equal("+ " + colour.GoldAdd, UIHUD.Instance.hudeLabel.text);
+            float shown = float.Parse(UIHUD.Instance.hudeLabel.text.Substring(2));
+            Assert.Equal(colour.GoldAdd * 1.01f, shown, 0.0001f);
+            Assert.Equal(1 + shown, PlayerInfo.Runtime.StarCount); // the bonus shown is the bonus added
+            Assert.Equal(PlayerInfo.Runtime.StarCount.ToString(), UI.UIGame.星星.text);
 
             Driver.Hit(GiftOf(LevelData.GiftType.钻石));
             Assert.Equal(1, PlayerInterface.GetJewel());
@@ -148,6 +153,45 @@ public class InRunTests
         Assert.False(Buffs.HasBuff(2));
         CrashIntoARing();                                       // the next one kills
         Assert.True(PlayerInfo.IsDie);
+    }
+
+    [Fact]
+    public void AFanPushesTheFlyerByThePhysicsStepNotByTheFrame()
+    {
+        ToMenu();
+        StartRun();
+        var zone = (Fan_Zone)Driver.Live("Fan_Zone");
+        Vector3 across = zone.fan.transform.forward;
+        float push = zone.addspeed - (PlayerInfo.Player.transform.position - zone.fan.transform.position).magnitude * zone.damping;
+        float before = Vector3.Dot(PlayerInfo.Player.rigidbody.velocity, across);
+        Driver.Hit(zone);                                       // the flyer's centre stays in the zone for one physics step
+        Driver.Frames(1);
+        Assert.Equal(push * Time.fixedDeltaTime, Vector3.Dot(PlayerInfo.Player.rigidbody.velocity, across) - before, 0.005f);
+    }
+
+    [Fact]
+    public void TheFlyerIsAlwaysOverTheCurrentGroundTileAlongTheCourseAndThroughWorldChanges()
+    {
+        ToMenu();
+        UnityEngine.Random.seed = 31;                           // a course that turns back and sideways: worlds 0, the nine-tile 1 (ring 39), 0 (ring 82)
+        WithOdds(() =>
+        {
+            StartRun();
+            MapManage map = MapManage.mapmange;
+            for (int ring = 0; ring < 85; ring++)               // dashes (无敌n秒) take the flyer along the course, ring to ring
+            {
+                Gift dash = QuanManage.giftsGO.FirstOrDefault(g => g.GType == LevelData.GiftType.无敌n秒 && g.belong != null && g.gameObject.activeInHierarchy);
+                if (!PlayerInfo.Player.InNavigate && dash != null) Driver.Hit(dash);
+                Driver.Hit(NextRing());
+                for (int f = 0; f < 30; f++)
+                {
+                    Driver.Frames(1);
+                    Vector3 d = PlayerInfo.Player.transform.position - map.MapCurrent.position;
+                    Assert.True(Mathf.Abs(d.x) < map.map_size / 2 + 5 && Mathf.Abs(d.z) < map.map_size / 2 + 5, "off the current tile at ring " + ring);   // half a tile and a frame's flight
+                }
+            }
+            Assert.Equal(0, map.nowStyle);
+        }, LevelData.GiftType.无敌n秒);
     }
 
     [Fact]
