@@ -99,23 +99,23 @@ public class ChongItems : MonoBehaviour {
         // message.
         isCount0.enabled = petlist.Count == 0;
 
-        foreach (PetSaveStruct var in petlist)
+        foreach (PetSaveStruct pet in petlist)
         {
-            if (var.petConfig == null)
+            if (pet.petConfig == null)
                 continue;
             //是那种类型的宠物
-            if ( _ji == 0 || var.petConfig.rank / 10 == (_ji - 1) )
+            if ( _ji == 0 || pet.petConfig.rank / 10 == (_ji - 1) )
             {
 
                 ChongItem citem = (ChongItem)Instantiate(ItemAPre);
 
-                citem.name = var.petConfig.name;
+                citem.name = pet.petConfig.name;
                 citem.transform.parent = GridTrans.transform;
                 citem.transform.localPosition = new Vector3(paddingX * petItemList.Count, 0, 0);
                 citem.transform.localRotation = Quaternion.identity;
                 citem.transform.localScale = Vector3.one;
 
-                citem.SetPetDate(var);
+                citem.SetPetDate(pet);
                 citem.ChongBao = this;
 
                 UIDragCamera uid = citem.gameObject.GetComponent<UIDragCamera>();

@@ -13,19 +13,19 @@ public class ChongNewlist : MonoBehaviour {
 	
 	public void AddChongnew(List<PetSaveStruct> newlist)
     {
-        foreach (PetSaveStruct var in newlist)
+        foreach (PetSaveStruct pet in newlist)
         {
-            if (var.petConfig == null)
+            if (pet.petConfig == null)
                 continue;
             ChongItem citem = (ChongItem)Instantiate(PTItemNew);
 
-            citem.name = var.petConfig.name;
+            citem.name = pet.petConfig.name;
             citem.transform.parent = transform;
             citem.transform.localPosition = Vector3.zero;
             citem.transform.localRotation = Quaternion.identity;
             citem.transform.localScale = Vector3.one;
 
-            citem.SetPetDate(var);
+            citem.SetPetDate(pet);
             citem.mChongNewlist = this;
             citem.gameObject.SetActive(false);
 
