@@ -293,10 +293,10 @@ public class ChongItem : MonoBehaviour
         // rank % 10 is the star count and rank / 10 the star sprite tier, so rank 23 shows three
         // stars of sprite "xing2".
         GridTrans.SetCount(_pet.petConfig.rank % 10);
-        var countlist = GridTrans.GetCount();
-        for (int i = 0; i < countlist.Count; i++)
+        var stars = GridTrans.GetRankList();
+        for (int i = 0; i < stars.Count; i++)
         {
-            countlist[i].GetComponent<UISprite>().spriteName = "xing" + (_pet.petConfig.rank / 10);
+            stars[i].GetComponent<UISprite>().spriteName = "xing" + (_pet.petConfig.rank / 10);
         }
 
 

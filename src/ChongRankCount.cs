@@ -44,7 +44,7 @@ public class ChongRankCount : MonoBehaviour {
             
     }
 
-	public List<GameObject>  GetCount()
+	public List<GameObject>  GetRankList()
     {
         return ranklist;
     }

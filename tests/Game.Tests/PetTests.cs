@@ -148,7 +148,7 @@ public class PetTests
         ToMenu();
         PlayerInterface.AddPet(109);                             // 月光小兔: four stars
         OpenPets();
-        List<GameObject> stars = List.petItemList.Single().GridTrans.GetCount();
+        List<GameObject> stars = List.petItemList.Single().GridTrans.GetRankList();
         Assert.Equal(4, stars.Count);
         Assert.Equal(4, stars.Select(s => s.transform.position.x).Distinct().Count());
         Driver.Stop();
