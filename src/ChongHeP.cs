@@ -75,7 +75,7 @@ public class ChongHeP : MonoBehaviour {
 
         toDesc.text = "合成将随机获得一个";
         int goodsid = 0;
-        // Tier to shop goods id: 1 gives 2012, 2 gives 2013, 3 gives 3014's neighbour 2014. Any
+        // Tier to shop goods id: 1 gives 2012, 2 gives 2013, 3 gives 2014. Any
         // other tier leaves goodsid 0, which must still exist in SellGoodList or the price lookup
         // throws.
         switch (nowJi)
@@ -167,19 +167,19 @@ public class ChongHeP : MonoBehaviour {
         }
 
 
-        bool hanve4 = true;
+        bool haveAll = true;
         // Every slot in ChongcailiaoData must hold a pet, so the array length sets how many
         // materials a fusion takes.
         for (int i = 0; i < ChongcailiaoData.Length; i++)
         {
             if (ChongcailiaoData[i] == null)
             {
-                hanve4 = false;
+                haveAll = false;
                 break;
             }
         }
 
-        if (!hanve4)
+        if (!haveAll)
         {
             UITongyong.Instance.UIMsg.Show("数量不足", null);
             return;
