@@ -72,8 +72,8 @@ public class GoodsPanel : MonoBehaviour {
         GoodsBoxlist.Clear();
 
         //  搜集该页的商品列表
-        List<GoodList.GoodOne> tempListGoods = PlayerInterface.GetGoodListByWindow(GoodsWindow);
-        for (int i = 0; i < tempListGoods.Count; ++i)
+        List<GoodList.GoodOne> goodsList = PlayerInterface.GetGoodListByWindow(GoodsWindow);
+        for (int i = 0; i < goodsList.Count; ++i)
         {
             GameObject mGoodsGO = (GameObject)Instantiate(GoodsBoxPre);
             mGoodsGO.name = "Goods_" + GoodsBoxlist.Count;
@@ -84,7 +84,7 @@ public class GoodsPanel : MonoBehaviour {
             GoodsBox mGoodsBox = mGoodsGO.GetComponent<GoodsBox>();
             // The toggle group is 10 plus the window index, so each page gets its own selection
             // group.
-            mGoodsBox.SetGoodsData(10 + (int)GoodsWindow, tempListGoods[i]);
+            mGoodsBox.SetGoodsData(10 + (int)GoodsWindow, goodsList[i]);
             GoodsBoxlist.Add(mGoodsBox);
         }
     }

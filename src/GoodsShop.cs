@@ -50,10 +50,10 @@ public class GoodsShop : GoodsPanel {
 	private void UpdatePage()
 	{
 		// Boxes per page; with 2x3, page 1 shows boxes 6 to 11.
-		int pagecount= (int)PageGoodscount.x*(int)PageGoodscount.y;
+		int perPage= (int)PageGoodscount.x*(int)PageGoodscount.y;
 		for(int i=0;i<GoodsBoxlist.Count;i++)
 		{
-			if(i>=PageIndex*pagecount && i<(PageIndex+1)*pagecount)
+			if(i>=PageIndex*perPage && i<(PageIndex+1)*perPage)
 			{
 				GoodsBoxlist[i].gameObject.SetActive(true);
 			}else{
