@@ -77,10 +77,10 @@ public class UIModelCtrl:MonoBehaviour
         var petSave = PlayerInfo.Prop.PetChoice;
         if (petSave == null) return;
         // The prefab path is built from the pet id; if no prefab is found, the holder stays empty.
-        Object obj = Resources.Load("chong/BB_" + petSave.petid);
-        if (obj != null)
+        Object prefab = Resources.Load("chong/BB_" + petSave.petid);
+        if (prefab != null)
         {
-            GameObject modelObj = (GameObject)Instantiate(obj);
+            GameObject modelObj = (GameObject)Instantiate(prefab);
             if (modelObj != null)
             {
                 if (petModel == null) { petModel = new GameObject("petModel"); }
