@@ -37,7 +37,7 @@ public class UIManage : MonoBehaviour
     {
         if (player == null)
         {
-            player = FindObjectOfType<PlayerController>() as PlayerController;
+            player = FindObjectOfType<PlayerController>();
         }
 
         heibianPT.gameObject.SetActive(false);
