@@ -67,7 +67,7 @@ public class PetConfigStruct
         VIT_RenewUp = _VIT_RenewUp;
         // Passing -1 gives each pet its own buff id, 5000 + id; for example pet 109 gets buff 5000
         // + 109 = 5109, which falls in the range that ClearBuff keeps.
-        AddBuff = _AddBuff == -1 ? 5000 + id : _AddBuff;
+        AddBuff = _AddBuff == DefaultBuff ? 5000 + id : _AddBuff;
         AddGold = _AddGold;
         AddJewel = _AddJewel;
         AddItem = _AddItem;
