@@ -42,22 +42,22 @@ public class PaihangList : MonoBehaviour
         Items.Clear();
         SView.ResetPosition();
        
-        string _type="";
+        string unit="";
         PlayerRankingsOne _datas=null;
 
         switch (paiType)
         {
             case paihangType.积分:
                 _datas = PlayerInfo.RankingLists.JiFen;
-                _type = "分";
+                unit = "分";
                 break;
             case paihangType.距离:
                 _datas = PlayerInfo.RankingLists.FlyDistance;
-                _type = "米";
+                unit = "米";
                 break;
             case paihangType.表现:
                 _datas = PlayerInfo.RankingLists.FlyPoint;
-                _type = "分";
+                unit = "分";
                 break;
         }
         
@@ -66,7 +66,7 @@ public class PaihangList : MonoBehaviour
         if (_datas == null||_datas.RankList==null) return;
         if (_datas.MyData != null)
         {
-            UIpaihang.SetMyPaihang(_datas.MyRanking.ToString(), _datas.MyData.data + _type);
+            UIpaihang.SetMyPaihang(_datas.MyRanking.ToString(), _datas.MyData.data + unit);
         }
         float posY = 0;
         foreach (KeyValuePair<int, JFTools.KVPair<string, PlayerRankingData>> c in _datas.RankList)
@@ -86,7 +86,7 @@ public class PaihangList : MonoBehaviour
             pai.LpaiNum.text = c.Key.ToString();
             pai.LName.text = c.Value.Key;
             pai.Tou.spriteName = "paihangTou" + (c.Value.Value.usechara );
-            pai.LData.text = c.Value.Value.data+"" + _type;
+            pai.LData.text = c.Value.Value.data+"" + unit;
             pai.transform.parent = this.transform;
             pai.transform.localScale = Vector3.one;
             // Rows stack downward 72 units apart, in the order RankList enumerates.
