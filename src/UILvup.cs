@@ -113,14 +113,14 @@ public class UILvup : MonoBehaviour {
 			
 			// Labels are filled in order with each stat that rises, and unused ones are hidden; at
 			// most LNlabels.Length are shown.
-			bool[] tbool=new bool[LNlabels.Length];
-			for(int i=0;i<tbool.Length;i++){
-				tbool[i]=false;
+			bool[] used=new bool[LNlabels.Length];
+			for(int i=0;i<used.Length;i++){
+				used[i]=false;
 			}
 			if(newModel.MagnetTimeUp>modelInfo.charProp.MagnetTimeUp){
-				for(int i=0;i<tbool.Length;i++){
-					if(!tbool[i]){
-						tbool[i]=true;
+				for(int i=0;i<used.Length;i++){
+					if(!used[i]){
+						used[i]=true;
 						LNlabels[i].gameObject.SetActive(true);
 						LNlabels[i].text="磁铁时间";
 						break;
@@ -128,9 +128,9 @@ public class UILvup : MonoBehaviour {
 				}
 			}
 			if(newModel.ZoomTimeUp>modelInfo.charProp.ZoomTimeUp){
-				for(int i=0;i<tbool.Length;i++){
-					if(!tbool[i]){
-						tbool[i]=true;
+				for(int i=0;i<used.Length;i++){
+					if(!used[i]){
+						used[i]=true;
 						LNlabels[i].gameObject.SetActive(true);
 						LNlabels[i].text="变大时间";
 						break;
@@ -138,17 +138,17 @@ public class UILvup : MonoBehaviour {
 				}
 			}
 			if(newModel.RushTimeUp>modelInfo.charProp.RushTimeUp){
-				for(int i=0;i<tbool.Length;i++){
-					if(!tbool[i]){
-						tbool[i]=true;
+				for(int i=0;i<used.Length;i++){
+					if(!used[i]){
+						used[i]=true;
 						LNlabels[i].gameObject.SetActive(true);
 						LNlabels[i].text="冲刺时间";
 						break;
 					}
 				}
 			}
-			for(int i=0;i<tbool.Length;i++){
-				if(!tbool[i]){
+			for(int i=0;i<used.Length;i++){
+				if(!used[i]){
 					LNlabels[i].gameObject.SetActive(false);
 				}
 			}			
