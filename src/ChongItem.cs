@@ -124,60 +124,60 @@ public class ChongItem : MonoBehaviour
 
         if (LDesc != null)
         {
-            StringBuilder orig = new StringBuilder(128);
+            StringBuilder bonuses = new StringBuilder(128);
             if (SaveStruct.petConfig.TotalPointUp>0)
             {
-                orig.Append("表现增益 +");
-                orig.Append(JFTools.Round(SaveStruct.petConfig.TotalPointUp * 100, 2));
-                orig.Append("%\n");
+                bonuses.Append("表现增益 +");
+                bonuses.Append(JFTools.Round(SaveStruct.petConfig.TotalPointUp * 100, 2));
+                bonuses.Append("%\n");
             }
 			if (SaveStruct.petConfig.AddGoldUp>0)
             {
-                orig.Append("金币增益 +");
-                orig.Append(JFTools.Round(SaveStruct.petConfig.AddGoldUp * 100, 2));
-                orig.Append("%\n");
+                bonuses.Append("金币增益 +");
+                bonuses.Append(JFTools.Round(SaveStruct.petConfig.AddGoldUp * 100, 2));
+                bonuses.Append("%\n");
             }
 			if (SaveStruct.petConfig.MagnetTimeUp>0)
             {
-                orig.Append("磁铁时间 +");
-                orig.Append(SaveStruct.petConfig.MagnetTimeUp);
-                orig.Append("s\n");
+                bonuses.Append("磁铁时间 +");
+                bonuses.Append(SaveStruct.petConfig.MagnetTimeUp);
+                bonuses.Append("s\n");
             }
 			if (SaveStruct.petConfig.ColorStarUp>0)
             {
-                orig.Append("彩星增益 +");
-                orig.Append(JFTools.Round(SaveStruct.petConfig.ColorStarUp * 100, 2));
-                orig.Append("%\n");
+                bonuses.Append("彩星增益 +");
+                bonuses.Append(JFTools.Round(SaveStruct.petConfig.ColorStarUp * 100, 2));
+                bonuses.Append("%\n");
             }
 			if (SaveStruct.petConfig.ZoomTimeUp>0)
             {
-                orig.Append("变形时间 +");
-                orig.Append(SaveStruct.petConfig.ZoomTimeUp);
-                orig.Append("s\n");
+                bonuses.Append("变形时间 +");
+                bonuses.Append(SaveStruct.petConfig.ZoomTimeUp);
+                bonuses.Append("s\n");
             }
 			if (SaveStruct.petConfig.RushTimeUp>0)
             {
-                orig.Append("冲刺时间 +");
-                orig.Append(SaveStruct.petConfig.RushTimeUp);
-                orig.Append("s\n");
+                bonuses.Append("冲刺时间 +");
+                bonuses.Append(SaveStruct.petConfig.RushTimeUp);
+                bonuses.Append("s\n");
             }
             
 			if (SaveStruct.petConfig.DailyQuestUp > 0)
             {
-                orig.Append("每日任务 +");
-                orig.Append(SaveStruct.petConfig.DailyQuestUp);
-                orig.Append("\n");
+                bonuses.Append("每日任务 +");
+                bonuses.Append(SaveStruct.petConfig.DailyQuestUp);
+                bonuses.Append("\n");
             }
             
 			if (SaveStruct.petConfig.VIT_RenewUp > 0)
             {
-                orig.Append("体力回复 +");
-                orig.Append(SaveStruct.petConfig.VIT_RenewUp);
-                orig.Append("\n");
+                bonuses.Append("体力回复 +");
+                bonuses.Append(SaveStruct.petConfig.VIT_RenewUp);
+                bonuses.Append("\n");
             }
 
 
-            LDesc.text = orig.ToString();
+            LDesc.text = bonuses.ToString();
 
         }
 
