@@ -54,8 +54,7 @@ public class GoodsBox : MonoBehaviour {
             LName.text = _goods.name;
         }
 
-        Texture2D mTexture = Resources.Load<Texture2D>(goodsData.icon);
-        TIcon.mainTexture = mTexture;
+        TIcon.mainTexture = Resources.Load<Texture2D>(goodsData.icon);
 
         // With both prices set, gold goes in slot 0 and gems in slot 1; otherwise only slot 0 is
         // shown, with gems when the gold price is 0 or below.

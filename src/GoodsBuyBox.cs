@@ -40,8 +40,7 @@ public class GoodsBuyBox : MonoBehaviour {
 
         LName.text = _goods.name;
         LDesc.text = _goods.desc;
-        Texture2D mTexture = Resources.Load<Texture2D>(goodsData.icon);
-        TIcon.mainTexture = mTexture;
+        TIcon.mainTexture = Resources.Load<Texture2D>(goodsData.icon);
 
         if (_goods.priceGold > 0 && _goods.priceJewel > 0)
         {

@@ -144,8 +144,7 @@ public class UIModelInfo : MonoBehaviour
         // The lock animation runs before the refresh; openLock reads the purchase state freshly
         // for each model.
         UIModelCtrl.Instance.openLock();
-        var _info = PlayerInterface.MenuGetModelInfo(modelInfo.modelID);
-        SetModelinfo(_info);
+        SetModelinfo(PlayerInterface.MenuGetModelInfo(modelInfo.modelID));
     }
 
 
