@@ -73,9 +73,9 @@ public class Buff {
         {5404,new Buff_Pet_404()},
         {5405,new Buff_Pet_405()},
         {5406,new Buff_Pet_406()},
-        {9001,new Buff_9001_护盾3秒()},
+        {(int)BuffID.重生,new Buff_9001_护盾3秒()},
         {9002,new Buff_9002_护盾1秒()},
-        {9003,new Buff_9003_无敌1圈()},
+        {(int)BuffID.无敌导航内,new Buff_9003_无敌1圈()},
 		{9999,new Buff_9999_永久无敌()}
     };
 
@@ -115,7 +115,7 @@ public class Buff {
     public static List<int> NavigationBuffs = new List<int>()
 	{
 		(int)BuffID.无敌n秒,
-		7,
+		(int)BuffID.无敌n米,
 		1010,
 		1011,
 		3001,

@@ -56,7 +56,7 @@ public class BuffModels : MonoBehaviour {
                 }
                 if (buffList[i] == -4 && PlayerInfo.Player.IsInvincible)
                 {
-                    if ((!PlayerInfo.Player.InNavigate && !PlayerInfo.Player.buffctrl.HasBuff(5)) ||
+                    if ((!PlayerInfo.Player.InNavigate && !PlayerInfo.Player.buffctrl.HasBuff((int)Buff.BuffID.变大)) ||
                         PlayerInfo.Player.buffctrl.IsHaveShieldBuff())
                     {
                         ret = true;

@@ -122,7 +122,7 @@ public class Buff_1011_开局冲锋n秒 : Buff
     }
     public override void OnRemove()
     {
-        ownergo.buffctrl.AddBuff(9003);
+        ownergo.buffctrl.AddBuff((int)BuffID.无敌导航内);
         base.OnRemove();
     }
 }

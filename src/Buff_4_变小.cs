@@ -31,7 +31,7 @@ public class Buff_4_变小 : Buff
         LifeSecondLeft += PlayerInfo.CharProp.ZoomTimeUp;
         ownergo.buffctrl.DelBuff((int)BuffID.变大);
         ownergo.PlayerScale = bound;
-        ownergo.OnChange(4, true);
+        ownergo.OnChange((int)BuffID.变小, true);
         base.OnCreate();
     }
     public override void OnRemove()
@@ -46,7 +46,7 @@ public class Buff_4_变小 : Buff
         if (LifeSecondLeft < 1 && ownergo.PlayerScale != 1f)
         {
             ownergo.PlayerScale = 1f;
-            ownergo.OnChange(4, false);
+            ownergo.OnChange((int)BuffID.变小, false);
         }
         base.OnUpdate();
     }

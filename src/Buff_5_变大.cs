@@ -34,7 +34,7 @@ public class Buff_5_变大 : Buff
         ShouldBeInvincible = true;
         ownergo.buffctrl.DelBuff((int)BuffID.变小);
         ownergo.PlayerScale = bound;
-        ownergo.OnChange(5, true);
+        ownergo.OnChange((int)BuffID.变大, true);
         base.OnCreate();
     }
     public override void OnRemove()
@@ -69,7 +69,7 @@ public class Buff_5_变大 : Buff
         if (LifeSecondLeft < 1 && ownergo.PlayerScale != 1f)
         {
             ownergo.PlayerScale = 1f;
-            ownergo.OnChange(5, false);
+            ownergo.OnChange((int)BuffID.变大, false);
         }
         base.OnUpdate();
     }

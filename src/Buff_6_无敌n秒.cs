@@ -48,7 +48,7 @@ public class Buff_6_无敌n秒 : Buff
     public override void OnRemove()
     {
         // Follows with invincibility for one roll so the player isn't hit when the dash ends.
-        ownergo.buffctrl.AddBuff(9003);
+        ownergo.buffctrl.AddBuff((int)BuffID.无敌导航内);
         base.OnRemove();
     }
 }

@@ -35,7 +35,7 @@ public class Buff_9999_永久无敌 : Buff
     public override void OnRemove()
     {
         // Like the timed invincibility, it ends with one roll of protection.
-        ownergo.buffctrl.AddBuff(9003);
+        ownergo.buffctrl.AddBuff((int)BuffID.无敌导航内);
         base.OnRemove();
     }
 }
