@@ -43,9 +43,9 @@ public class Buff {
         {1011,new Buff_1011_开局冲锋n秒()},
         {2001,new Buff_2001_技能()},
         {2003,new Buff_2003_技能()},
-		{2103,new Buff_2103_技能冷却()},
-        {3001,new Buff_3001_技能()},
-        {3003,new Buff_3003_技能()},
+		{GiftData.Gift_Type.技能冷却,new Buff_2103_技能冷却()},
+        {GiftData.Gift_Type.冲刺3001,new Buff_3001_技能()},
+        {GiftData.Gift_Type.原地复活3003,new Buff_3003_技能()},
 
         {4008,new Buff_刷新_磁铁()},
         {4009,new Buff_刷新_护盾()},
@@ -87,7 +87,7 @@ public class Buff {
     public static List<int> DiedActionBuffs = new List<int>()
     {
         1010,
-		3003
+		GiftData.Gift_Type.原地复活3003
     };
 
     /// <summary>
@@ -118,8 +118,8 @@ public class Buff {
 		(int)BuffID.无敌n米,
 		1010,
 		1011,
-		3001,
-		3003
+		GiftData.Gift_Type.冲刺3001,
+		GiftData.Gift_Type.原地复活3003
     };
 
     /// <summary>

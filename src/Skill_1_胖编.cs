@@ -34,7 +34,7 @@ public class Skill_1_胖编 : Skill
     {
         //这里要检测是否已经激活，如果激活了则狂怒buff已经在了不再增涨能量
         //并检测是否激活过了 
-        if (!ownergo.buffctrl.HasBuff(2001) && !ownergo.buffctrl.HasBuff(3001))
+        if (!ownergo.buffctrl.HasBuff(2001) && !ownergo.buffctrl.HasBuff(GiftData.Gift_Type.冲刺3001))
         {
             // Example: gold 10 adds 0.01. The setter clamps the sum, so the charge lands on
             // exactly 1 and the equality check below can succeed.

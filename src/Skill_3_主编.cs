@@ -10,7 +10,7 @@ public class Skill_3_主编 : Skill
     public override void OnCreate()
     {
         skillbuff = 2003; // 虹灾效果
-        CDbuff = 2103; //虹灾进入冷却buff
+        CDbuff = GiftData.Gift_Type.技能冷却; //虹灾进入冷却buff
 
         // The effect buff is applied on creation only when cooldown buff 2103 is absent.
         if (!ownergo.buffctrl.HasBuff(CDbuff))
