@@ -24,12 +24,12 @@ public class Buff_2001_技能 : Buff {
         // Shield buffs are removed so this buff is the only shield while it lasts; it skips itself
         // by id.
         if (ownergo.buffctrl.IsHaveShieldBuff(id)) {
-            foreach (var pair2 in ownergo.buffctrl.bufflist) {
-                if (pair2.Key == id)
+            foreach (var pair in ownergo.buffctrl.bufflist) {
+                if (pair.Key == id)
                     continue;  //跳过它自己
 
-                if (Buff.IsShieldBuff(pair2.Key))
-                    pair2.Value.RemoveBuff(0f);  //将T套护盾去掉
+                if (Buff.IsShieldBuff(pair.Key))
+                    pair.Value.RemoveBuff(0f);  //将T套护盾去掉
             }
         }
 
