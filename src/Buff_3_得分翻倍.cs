@@ -16,7 +16,7 @@ public class Buff_3_得分翻倍 : Buff
             return "icon/djtb_3";
         }
     }
-    float bound = 2;
+    float multiplier = 2;
     public override Buff CreateBuff()
     {
         return new Buff_3_得分翻倍();
@@ -32,7 +32,7 @@ public class Buff_3_得分翻倍 : Buff
     /// </summary>
     public override void OnGold(Gift_Star gift, ref float gold)
     {
-        float rg = bound * gold + 0.5f;
+        float rg = multiplier * gold + 0.5f;
         gold = (int)rg;
     }
 }

@@ -16,7 +16,7 @@ public class Buff_4_变小 : Buff
             return "icon/djtb_4";
         }
     }
-    float bound = 0.2f;
+    float scale = 0.2f;
     public override Buff CreateBuff()
     {
         return new Buff_4_变小();
@@ -30,7 +30,7 @@ public class Buff_4_变小 : Buff
         LifeSecondLeft = 10;
         LifeSecondLeft += PlayerInfo.CharProp.ZoomTimeUp;
         ownergo.buffctrl.DelBuff((int)BuffID.变大);
-        ownergo.PlayerScale = bound;
+        ownergo.PlayerScale = scale;
         ownergo.OnChange((int)BuffID.变小, true);
         base.OnCreate();
     }

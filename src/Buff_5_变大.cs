@@ -16,7 +16,7 @@ public class Buff_5_变大 : Buff
             return "icon/djtb_5";
         }
     }
-    float bound = 10;
+    float scale = 10;
     Roll lastroll;
     public override Buff CreateBuff()
     {
@@ -33,7 +33,7 @@ public class Buff_5_变大 : Buff
         LifeSecondLeft += PlayerInfo.CharProp.ZoomTimeUp;
         ShouldBeInvincible = true;
         ownergo.buffctrl.DelBuff((int)BuffID.变小);
-        ownergo.PlayerScale = bound;
+        ownergo.PlayerScale = scale;
         ownergo.OnChange((int)BuffID.变大, true);
         base.OnCreate();
     }
