@@ -43,9 +43,9 @@ public class Buff {
         {1011,new Buff_1011_开局冲锋n秒()},
         {2001,new Buff_2001_技能()},
         {2003,new Buff_2003_技能()},
-		{2103,new Buff_2103_技能冷却()},
-        {3001,new Buff_3001_技能()},
-        {3003,new Buff_3003_技能()},
+		{GiftData.Gift_Type.技能冷却,new Buff_2103_技能冷却()},
+        {GiftData.Gift_Type.冲刺3001,new Buff_3001_技能()},
+        {GiftData.Gift_Type.原地复活3003,new Buff_3003_技能()},
 
         {4008,new Buff_刷新_磁铁()},
         {4009,new Buff_刷新_护盾()},
@@ -73,9 +73,9 @@ public class Buff {
         {5404,new Buff_Pet_404()},
         {5405,new Buff_Pet_405()},
         {5406,new Buff_Pet_406()},
-        {9001,new Buff_9001_护盾3秒()},
+        {(int)BuffID.重生,new Buff_9001_护盾3秒()},
         {9002,new Buff_9002_护盾1秒()},
-        {9003,new Buff_9003_无敌1圈()},
+        {(int)BuffID.无敌导航内,new Buff_9003_无敌1圈()},
 		{9999,new Buff_9999_永久无敌()}
     };
 
@@ -87,7 +87,7 @@ public class Buff {
     public static List<int> DiedActionBuffs = new List<int>()
     {
         1010,
-		3003
+		GiftData.Gift_Type.原地复活3003
     };
 
     /// <summary>
@@ -115,11 +115,11 @@ public class Buff {
     public static List<int> NavigationBuffs = new List<int>()
 	{
 		(int)BuffID.无敌n秒,
-		7,
+		(int)BuffID.无敌n米,
 		1010,
 		1011,
-		3001,
-		3003
+		GiftData.Gift_Type.冲刺3001,
+		GiftData.Gift_Type.原地复活3003
     };
 
     /// <summary>
