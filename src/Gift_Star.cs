@@ -26,7 +26,7 @@ public class Gift_Star : Gift
         }
         PlayerInfo.Player.AddStarPoint(add);
 
-        if (PlayerInfo.Player.buffctrl.HasBuff(1)) AchievementMain.AddEventAch((int)AchvType.Level_EatMagnet2Type, 1);
+        if (PlayerInfo.Player.buffctrl.HasBuff((int)Buff.BuffID.磁铁)) AchievementMain.AddEventAch((int)AchvType.Level_EatMagnet2Type, 1);
         QuestMain.AddEventForType(typeof(Cond_星星数), 1);
         AchievementMain.AddEventForType(typeof(Cond_星星数), 1);
         base.OnHit(hiter);

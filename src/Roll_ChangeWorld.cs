@@ -55,7 +55,7 @@ public class Roll_ChangeWorld : MonoBehaviour {
 			PlayerInfo.Player.FlyToPoint(PlayerInfo.Player.NavigateSpeed, QuanManage.GetNextQuan().NextQuan.transform.position);
 		}
 		
-		PlayerInfo.Player.buffctrl.AddBuff(9001);
+		PlayerInfo.Player.buffctrl.AddBuff((int)Buff.BuffID.重生);
 		PlayerInfo.Player.ShowFireworks();
 		PlayerInfo.Player.buffctrl.OnChangeWorld();
 		
