@@ -26,7 +26,7 @@ public class PlayerCollisionCheck : MonoBehaviour
             // The gift handles its own hit before the buff controller applies the power-up.
             gift.OnHit(gameObject);
             Player.buffctrl.OnGift(gift);
-            if (PlayerInfo.Setting.IsMusicON && PlayerInfo.Setting.IsMusicON)
+            if (PlayerInfo.Setting.IsMusicON)
             {
                 switch (gift.GType)
                 {

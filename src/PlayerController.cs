@@ -414,8 +414,7 @@ public class PlayerController : MonoBehaviour
 	Vector3 GetRandomPointFromPoint(Vector3 beginPoint, float distance)
 	{
 		Quaternion rotation = UnityEngine.Random.rotation;
-		Vector3 endPoint = rotation * Vector3.forward * distance + beginPoint;
-		return endPoint;
+		return rotation * Vector3.forward * distance + beginPoint;
 	}
 
 	public void PlayerCalcProps()
