@@ -27,10 +27,10 @@ public class Audio_AnimationCall : MonoBehaviour {
 		foreach (string item in isHaveevent) {
 			if(GetComponent<Animation>().clip.name==item)return;
 		}
-		AnimationEvent mone = new AnimationEvent();
-		mone.time = EventTime;
-		mone.functionName = "PlayAudio";
-		GetComponent<Animation>().clip.AddEvent(mone);
+		AnimationEvent audioEvent = new AnimationEvent();
+		audioEvent.time = EventTime;
+		audioEvent.functionName = "PlayAudio";
+		GetComponent<Animation>().clip.AddEvent(audioEvent);
 		isHaveevent.Add(GetComponent<Animation>().clip.name);
 	}
 

@@ -32,13 +32,13 @@ public class Fan_Zone : MonoBehaviour
 			float speed = addspeed - (go.transform.position - fan.transform.position).magnitude * damping;
 			if (speed > 0)
 			{
-				float old_temp;
-				if (!fan.AddSpeedList.TryGetValue(go, out old_temp))
+				float oldSpeed;
+				if (!fan.AddSpeedList.TryGetValue(go, out oldSpeed))
 				{
-					old_temp = 0;
+					oldSpeed = 0;
 				}
 				// When several zones of one fan overlap, only the strongest push is kept.
-				if (speed > old_temp)
+				if (speed > oldSpeed)
 				{
 					fan.AddSpeedList[go] = speed;
 				}

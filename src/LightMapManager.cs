@@ -37,8 +37,8 @@ public class LightMapManager : MonoBehaviour {
 
         GameObject[] dengguangs = DGManager.manager.dengguangs;
         // Null entries in dengguangs are skipped.
-        foreach (GameObject aa in from d in dengguangs where d != null select d) {
-            aa.SetActive(false);
+        foreach (GameObject dengguang in from d in dengguangs where d != null select d) {
+            dengguang.SetActive(false);
         }
 
         if (DGManager.manager.PlayerLight) {
@@ -65,8 +65,8 @@ public class LightMapManager : MonoBehaviour {
         }
 
         GameObject[] dengguangs = DGManager.manager.dengguangs;
-        foreach (GameObject aa in from d in dengguangs where d != null select d) {
-            aa.SetActive(true);
+        foreach (GameObject dengguang in from d in dengguangs where d != null select d) {
+            dengguang.SetActive(true);
         }
 
         if (DGManager.manager.PlayerLight) {

@@ -45,10 +45,10 @@ public class PetCtrl : MonoBehaviour
         one.pss = pet;
         // Uses a cube when the pet model cannot be loaded, so the rest of the setup still has an
         // object to work on.
-        Object oa = Resources.Load("chong/BB_" + one.pss.petid);
-        if (oa != null)
+        Object petModel = Resources.Load("chong/BB_" + one.pss.petid);
+        if (petModel != null)
         {
-            one.go = (GameObject)Instantiate(oa);
+            one.go = (GameObject)Instantiate(petModel);
         }
         else
         {

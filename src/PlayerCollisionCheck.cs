@@ -80,32 +80,32 @@ public class PlayerCollisionCheck : MonoBehaviour
         // With music off the looping source is still reached, so that it is stopped.
         if (PlayerInfo.Setting.IsMusicON || yinxiaoSource.Count > 0)
         {
-            AudioSource tgc = null;
+            AudioSource loopSource = null;
             if (Player.InNavigate && PlayerInfo.Setting.IsMusicON)
             {
                 // The looping source is created once and then reused, keyed by its clip.
-                if (!yinxiaoSource.TryGetValue(gift_heiguo, out tgc))
+                if (!yinxiaoSource.TryGetValue(gift_heiguo, out loopSource))
                 {
-                    tgc = gameObject.AddComponent<AudioSource>();
-                    tgc.clip = gift_heiguo;
-                    tgc.playOnAwake = false;
-                    tgc.loop = true;
-                    yinxiaoSource.Add(gift_heiguo, tgc);
+                    loopSource = gameObject.AddComponent<AudioSource>();
+                    loopSource.clip = gift_heiguo;
+                    loopSource.playOnAwake = false;
+                    loopSource.loop = true;
+                    yinxiaoSource.Add(gift_heiguo, loopSource);
                 }
                 // Update runs every frame, so playing only when stopped keeps the loop from
                 // restarting each frame.
-                if (!tgc.isPlaying)
+                if (!loopSource.isPlaying)
                 {
-                    tgc.Play();
+                    loopSource.Play();
                 }
             }
             else
             {
-                if (yinxiaoSource.TryGetValue(gift_heiguo, out tgc))
+                if (yinxiaoSource.TryGetValue(gift_heiguo, out loopSource))
                 {
-                    if (tgc.isPlaying)
+                    if (loopSource.isPlaying)
                     {
-                        tgc.Stop();
+                        loopSource.Stop();
                     }
                 }
             }

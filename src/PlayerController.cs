@@ -215,15 +215,15 @@ public class PlayerController : MonoBehaviour
 
 		// Layer mask 512 is layer 9. Gifts within 2 m, or MagnetRange while the magnet is on, are
 		// told to fly to the player.
-		Collider[] gcs = Physics.OverlapSphere(transform.position, UseMagnet ? MagnetRange : 2f, 512);
-		if ( gcs != null && gcs.Length > 0)
+		Collider[] giftColliders = Physics.OverlapSphere(transform.position, UseMagnet ? MagnetRange : 2f, 512);
+		if ( giftColliders != null && giftColliders.Length > 0)
 		{
-			for (int i = 0 ; i < gcs.Length; i++)
+			for (int i = 0 ; i < giftColliders.Length; i++)
 			{
-				Gift gst;
-				if ( Gift.GiftList.TryGetValue(gcs[i].gameObject, out gst))
+				Gift gift;
+				if ( Gift.GiftList.TryGetValue(giftColliders[i].gameObject, out gift))
 				{
-					gst.FlyTo(this.gameObject, UseMagnet);
+					gift.FlyTo(this.gameObject, UseMagnet);
 				}
 			}
 		}
@@ -702,11 +702,11 @@ public class PlayerController : MonoBehaviour
 					}
 					nextq = nextq.NextQuan;
 				}
-				Transform tto = nextq ? nextq.transform : QuanManage.GetNextTrans();
+				Transform target = nextq ? nextq.transform : QuanManage.GetNextTrans();
 				
 				NavigateQ = null;
 				SetAnimationStatus( 4 );
-			    FlyToPoint(NavigateSpeed, tto.position);
+			    FlyToPoint(NavigateSpeed, target.position);
 			}else{
 				// 随机动画
 				ToRandomFlyPos(false);	// 修改动画

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class Roll_Action : MonoBehaviour
 {
-    public static Roll_Action sa;
+    public static Roll_Action Instance;
     Dictionary<GameObject, Roll_ActionMember> animatorList = new Dictionary<GameObject, Roll_ActionMember>();
     void Awake()
     {
@@ -20,8 +20,8 @@ public class Roll_Action : MonoBehaviour
     }
     void Start()
     {
-        // sa is set in Start, so CreateActionRoll before then finds it null.
-        sa = this;
+        // Instance is set in Start, so CreateActionRoll before then finds it null.
+        Instance = this;
     }
 
     int nowuse = 1;
@@ -60,17 +60,17 @@ public class Roll_Action : MonoBehaviour
     public static void CreateActionRoll(Roll roll)
     {
         // Shows the effect on one copy and resets the other, then swaps which copy goes next.
-        if (sa.nowuse == 1)
+        if (Instance.nowuse == 1)
         {
-            SelectQuan(roll, sa.transform.FindChild("1").gameObject);
-            ResetQuan(sa.transform.FindChild("2").gameObject);
-            sa.nowuse = 2;
+            SelectQuan(roll, Instance.transform.FindChild("1").gameObject);
+            ResetQuan(Instance.transform.FindChild("2").gameObject);
+            Instance.nowuse = 2;
         }
         else
         {
-            SelectQuan(roll, sa.transform.FindChild("2").gameObject);
-            ResetQuan(sa.transform.FindChild("1").gameObject);
-            sa.nowuse = 1;
+            SelectQuan(roll, Instance.transform.FindChild("2").gameObject);
+            ResetQuan(Instance.transform.FindChild("1").gameObject);
+            Instance.nowuse = 1;
         }
     }
 }

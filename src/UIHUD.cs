@@ -94,25 +94,25 @@ public class UIHUD : MonoBehaviour {
         colors.Add(Color.white);
         colors.Add(Color.white);
 
-        foreach (Transform var in Twlist)
+        foreach (Transform item in Twlist)
         {
-            UILabel l = var.gameObject.GetComponent<UILabel>();
+            UILabel l = item.gameObject.GetComponent<UILabel>();
 
-            int ri = Random.Range(0, DMs.Count);
-            l.text = DMs[ri];
-            DMs.RemoveAt(ri);
+            int textIndex = Random.Range(0, DMs.Count);
+            l.text = DMs[textIndex];
+            DMs.RemoveAt(textIndex);
 
-            int ri2 = Random.Range(0, colors.Count);
-            l.color = colors[ri2];
-            TweenPosition tp = var.gameObject.GetComponent<TweenPosition>();
+            int colorIndex = Random.Range(0, colors.Count);
+            l.color = colors[colorIndex];
+            TweenPosition tp = item.gameObject.GetComponent<TweenPosition>();
 
             // A random extra offset of up to 99 keeps the comments from lining up; each one starts
             // and ends fully off screen.
             float offend = Random.Range(0, 100);
-            tp.from = new Vector3(Screen.width / 2 + l.width+ offend, var.localPosition.y);
-            tp.to = new Vector3(-Screen.width / 2 - l.width- offend, var.localPosition.y);
+            tp.from = new Vector3(Screen.width / 2 + l.width+ offend, item.localPosition.y);
+            tp.to = new Vector3(-Screen.width / 2 - l.width- offend, item.localPosition.y);
             tp.duration = 6;
-            var.gameObject.GetComponent<UIPlayTween>().Play(true);
+            item.gameObject.GetComponent<UIPlayTween>().Play(true);
         }
     }
 }

@@ -155,11 +155,11 @@ public class UIPlayerBuffs : MonoBehaviour {
                 Debug.LogError("Now" + "没有" + item.Key + "buff图标");
                 continue;
             }
-            TweenPosition ttt = Tempbh.gameObject.GetComponent<TweenPosition>();
+            TweenPosition tween = Tempbh.gameObject.GetComponent<TweenPosition>();
             // Every frame the tween is retargeted and replayed: from near the bottom-left screen
             // corner to slot count, 60 px lower per slot.
-            ttt.from = new Vector3(0- (UnityEngine.Screen.width / 2-50), 0- (UnityEngine.Screen.height / 2 - 50));
-            ttt.to = new Vector3(startPos.x, startPos.y - height * count);
+            tween.from = new Vector3(0- (UnityEngine.Screen.width / 2-50), 0- (UnityEngine.Screen.height / 2 - 50));
+            tween.to = new Vector3(startPos.x, startPos.y - height * count);
             Tempbh.gameObject.GetComponent<UIPlayTween>().Play(true);
             count++;
 
