@@ -34,8 +34,8 @@ public class GoodsUserItem : MonoBehaviour {
 		isUser=false;
 		UserPanel=_UserPanel;
 		mbuff=_buff;
-		Texture2D text=Resources.Load<Texture2D>(mbuff.fromgood.icon);
-		SIcon.mainTexture=text;
+		Texture2D icon=Resources.Load<Texture2D>(mbuff.fromgood.icon);
+		SIcon.mainTexture=icon;
 	}
 	
 	public void SetTimeCount(float _value,float _max)

@@ -21,11 +21,11 @@ public class PlayParticle : MonoBehaviour
     
     public void PlayPS()
     {
-		StartCoroutine(ppp());
+		StartCoroutine(PlayAfterWait());
        
     }
 
-    IEnumerator ppp()
+    IEnumerator PlayAfterWait()
     {
         // Each call starts its own delayed play, so quick repeated calls replay the effects more
         // than once.

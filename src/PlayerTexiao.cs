@@ -15,10 +15,10 @@ public class PlayerTexiao : MonoBehaviour {
         {
             // Each frame this copies the world position, rotation and world scale of the model's
             // Bip001 child.
-            Transform fa = player.PlayerModel.transform.FindChild("Bip001");
-            transform.position = fa.position;
-            transform.rotation = fa.rotation;
-            transform.localScale = fa.lossyScale;
+            Transform bone = player.PlayerModel.transform.FindChild("Bip001");
+            transform.position = bone.position;
+            transform.rotation = bone.rotation;
+            transform.localScale = bone.lossyScale;
         }
 	}
 }

@@ -75,7 +75,7 @@ public class QuanManage : MonoBehaviour
         {
             Quan q = QuanCreate();
             q.ReSet();
-            // Each spare hangs behind the first ring, so isWei finds it as the chain tail.
+            // Each spare hangs behind the first ring, so findWei finds it as the chain tail.
             quanList[0].UpQuan = q;
             hideList.Add(q);
         }
@@ -233,7 +233,7 @@ public class QuanManage : MonoBehaviour
         defaultCallback();
         //首先钻中的要给与下一个
         NextQuan = thisQ.NextQuan;
-        isWei(thisQ);
+        findWei(thisQ);
         // The count is taken first because QuanCreate shrinks hideList.
         int keepout = hideList.Count;
         for (int i = 0; i < keepout; i++)
@@ -260,7 +260,7 @@ public class QuanManage : MonoBehaviour
         hideWei(thisQ);
     }
 
-    void isWei(Quan _wei)
+    void findWei(Quan _wei)
     {
         if (_wei.UpQuan == null)
         {
@@ -269,7 +269,7 @@ public class QuanManage : MonoBehaviour
         }
         else
         {
-            isWei(_wei.UpQuan);
+            findWei(_wei.UpQuan);
         }
     }
 

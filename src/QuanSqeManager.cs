@@ -208,16 +208,16 @@ public class QuanSqeManager
 
         // Odds: 40% straight, 20% left curve, 20% right curve, 20% snake; before 3000 flown
         // distance the snake slot falls back to straight, making straight 60%.
-        int test = UnityEngine.Random.Range(0, 100);
-        if (test < 40)
+        int draw = UnityEngine.Random.Range(0, 100);
+        if (draw < 40)
         {
             QuanSeq.current = new QuanSeq();
         }
-        else if (test < 60)
+        else if (draw < 60)
         {
             QuanSeq.current = new SinLeftQuanSqe();
         }
-        else if (test < 80)
+        else if (draw < 80)
         {
             QuanSeq.current = new SinRightQuanSqe();
         }

@@ -104,9 +104,9 @@ public class ZuanquanCam : MonoBehaviour {
 			Vector3 offset = transform.localPosition - ( transform.forward * distance)
 				+ new Vector3(0, heightOffset, 0);
 			
-			Vector3 pp = pkCam.transform.localPosition;
+			Vector3 camPoint = pkCam.transform.localPosition;
 			
-			Vector3 newCamPoint = Vector3.Lerp(pp, offset, 
+			Vector3 newCamPoint = Vector3.Lerp(camPoint, offset, 
 			                                rotationDamping * time);
 
 			Vector3 targetLook = transform.position + Vector3.up *(heightOffset*0.5f);
