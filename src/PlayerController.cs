@@ -49,11 +49,11 @@ public class PlayerController : MonoBehaviour
 	
 	Vector3 FlyPos;
 	bool isRun = false;
-	float transperbig = 0;
+	float transPer = 0;
 	bool m_IsRagDoll = false;					// Should RagDoll
 	float hinput = 0;							// 水平转向控制
 	Vector3 lastFrameVelocity = Vector3.zero;
-	bool transtobig = true;
+	bool transToRed = true;
 	float[] modelyoffsetdef;						// 模型原有Y轴补偿
 	Vector3 InitPos = Vector3.zero;
 
@@ -241,7 +241,7 @@ public class PlayerController : MonoBehaviour
 			Color nowcol = SMR.sharedMaterial.color;
 			Color nowfrom;
 			Color nowtarget;
-			if (transtobig)
+			if (transToRed)
 			{
 				nowfrom = col1;
 				nowtarget = col2;
@@ -249,16 +249,16 @@ public class PlayerController : MonoBehaviour
 				nowfrom = col2;
 				nowtarget = col1;
 			}
-			transperbig += Time.deltaTime * 3;
-			nowcol.r = Mathf.Lerp( nowfrom.r , nowtarget.r , transperbig);
-			nowcol.g = Mathf.Lerp( nowfrom.g , nowtarget.g , transperbig);
-			nowcol.b = Mathf.Lerp( nowfrom.b , nowtarget.b , transperbig);
-			nowcol.a = Mathf.Lerp( nowfrom.a , nowtarget.a , transperbig);
+			transPer += Time.deltaTime * 3;
+			nowcol.r = Mathf.Lerp( nowfrom.r , nowtarget.r , transPer);
+			nowcol.g = Mathf.Lerp( nowfrom.g , nowtarget.g , transPer);
+			nowcol.b = Mathf.Lerp( nowfrom.b , nowtarget.b , transPer);
+			nowcol.a = Mathf.Lerp( nowfrom.a , nowtarget.a , transPer);
 			SMR.sharedMaterial.color = nowcol;
 			// The blush swings between white and red and flips direction each time it reaches the
 			// target, giving a pulsing warning.
 			if (nowcol == nowtarget)
-			{ transtobig = !transtobig; transperbig = 0; }
+			{ transToRed = !transToRed; transPer = 0; }
 		}else{
 			if (SMR.sharedMaterial.color != Color.white)
 				SMR.sharedMaterial.color = Color.white;
