@@ -49,11 +49,11 @@ public class PlayerController : MonoBehaviour
 	
 	Vector3 FlyPos;
 	bool isRun = false;
-	float transperbig = 0;
+	float transPer = 0;
 	bool m_IsRagDoll = false;					// Should RagDoll
 	float hinput = 0;							// 水平转向控制
 	Vector3 lastFrameVelocity = Vector3.zero;
-	bool transtobig = true;
+	bool transToRed = true;
 	float[] modelyoffsetdef;						// 模型原有Y轴补偿
 	Vector3 InitPos = Vector3.zero;
 
@@ -215,15 +215,15 @@ public class PlayerController : MonoBehaviour
 
 		// Layer mask 512 is layer 9. Gifts within 2 m, or MagnetRange while the magnet is on, are
 		// told to fly to the player.
-		Collider[] gcs = Physics.OverlapSphere(transform.position, UseMagnet ? MagnetRange : 2f, 512);
-		if ( gcs != null && gcs.Length > 0)
+		Collider[] giftColliders = Physics.OverlapSphere(transform.position, UseMagnet ? MagnetRange : 2f, 512);
+		if ( giftColliders != null && giftColliders.Length > 0)
 		{
-			for (int i = 0 ; i < gcs.Length; i++)
+			for (int i = 0 ; i < giftColliders.Length; i++)
 			{
-				Gift gst;
-				if ( Gift.GiftList.TryGetValue(gcs[i].gameObject, out gst))
+				Gift gift;
+				if ( Gift.GiftList.TryGetValue(giftColliders[i].gameObject, out gift))
 				{
-					gst.FlyTo(this.gameObject, UseMagnet);
+					gift.FlyTo(this.gameObject, UseMagnet);
 				}
 			}
 		}
@@ -241,7 +241,7 @@ public class PlayerController : MonoBehaviour
 			Color nowcol = SMR.sharedMaterial.color;
 			Color nowfrom;
 			Color nowtarget;
-			if (transtobig)
+			if (transToRed)
 			{
 				nowfrom = col1;
 				nowtarget = col2;
@@ -249,16 +249,16 @@ public class PlayerController : MonoBehaviour
 				nowfrom = col2;
 				nowtarget = col1;
 			}
-			transperbig += Time.deltaTime * 3;
-			nowcol.r = Mathf.Lerp( nowfrom.r , nowtarget.r , transperbig);
-			nowcol.g = Mathf.Lerp( nowfrom.g , nowtarget.g , transperbig);
-			nowcol.b = Mathf.Lerp( nowfrom.b , nowtarget.b , transperbig);
-			nowcol.a = Mathf.Lerp( nowfrom.a , nowtarget.a , transperbig);
+			transPer += Time.deltaTime * 3;
+			nowcol.r = Mathf.Lerp( nowfrom.r , nowtarget.r , transPer);
+			nowcol.g = Mathf.Lerp( nowfrom.g , nowtarget.g , transPer);
+			nowcol.b = Mathf.Lerp( nowfrom.b , nowtarget.b , transPer);
+			nowcol.a = Mathf.Lerp( nowfrom.a , nowtarget.a , transPer);
 			SMR.sharedMaterial.color = nowcol;
 			// The blush swings between white and red and flips direction each time it reaches the
 			// target, giving a pulsing warning.
 			if (nowcol == nowtarget)
-			{ transtobig = !transtobig; transperbig = 0; }
+			{ transToRed = !transToRed; transPer = 0; }
 		}else{
 			if (SMR.sharedMaterial.color != Color.white)
 				SMR.sharedMaterial.color = Color.white;
@@ -414,8 +414,7 @@ public class PlayerController : MonoBehaviour
 	Vector3 GetRandomPointFromPoint(Vector3 beginPoint, float distance)
 	{
 		Quaternion rotation = UnityEngine.Random.rotation;
-		Vector3 endPoint = rotation * Vector3.forward * distance + beginPoint;
-		return endPoint;
+		return rotation * Vector3.forward * distance + beginPoint;
 	}
 
 	public void PlayerCalcProps()
@@ -703,11 +702,11 @@ public class PlayerController : MonoBehaviour
 					}
 					nextq = nextq.NextQuan;
 				}
-				Transform tto = nextq ? nextq.transform : QuanManage.GetNextTrans();
+				Transform target = nextq ? nextq.transform : QuanManage.GetNextTrans();
 				
 				NavigateQ = null;
 				SetAnimationStatus( 4 );
-			    FlyToPoint(NavigateSpeed, tto.position);
+			    FlyToPoint(NavigateSpeed, target.position);
 			}else{
 				// 随机动画
 				ToRandomFlyPos(false);	// 修改动画
