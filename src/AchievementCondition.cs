@@ -17,7 +17,7 @@ public class Cond_宠数Rank0 : AchievementCondition
 
 	public override double Data {
 		get {
-			List<int> keyn = new List<int>();
+			List<int> petIds = new List<int>();
 			foreach(var i in PlayerInfo.Prop.petList)
 			{
 				// Pets with no config are skipped and never count.
@@ -25,10 +25,10 @@ public class Cond_宠数Rank0 : AchievementCondition
 					continue;
 				if(i.Value.petConfig.rank/10 != needrank)
 					continue;
-				if(!keyn.Contains(i.Value.petid))
-					keyn.Add(i.Value.petid);
+				if(!petIds.Contains(i.Value.petid))
+					petIds.Add(i.Value.petid);
 			}
-			return keyn.Count;
+			return petIds.Count;
 		}
 		// The setter does nothing, so the count always comes from the pet list and cannot be
 		// reset.
@@ -465,17 +465,17 @@ public class AchievementCondition
 	/// <returns>
 	/// The condition pass.
 	/// </returns>
-	/// <param name='ComGetter'>
-	/// 需要判定的成就
-	/// </param>
-	/// <param name='ComStander'>
+	/// <param name='target'>
 	/// 比较成就的标准
 	/// </param>
-	public static bool IsConditionPass(AchievementCondition ComGetter, AchievementCondition ComStander)
+	/// <param name='progress'>
+	/// 需要判定的成就
+	/// </param>
+	public static bool IsConditionPass(AchievementCondition target, AchievementCondition progress)
 	{
 		// The first argument is the target and the second is progress. It passes when target <=
 		// progress, e.g. 20 <= 23 passes. A NaN target never passes.
-		if(!Double.IsNaN(ComGetter.Data) && ComGetter.Data <= ComStander.Data)
+		if(!Double.IsNaN(target.Data) && target.Data <= progress.Data)
 			return true;
 		return false;
 	}
