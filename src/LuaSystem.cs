@@ -53,8 +53,8 @@ public class LuaSystem : MonoBehaviour{
 		WWW www = new WWW(filepath);
 		yield return www;
 		if (!String.IsNullOrEmpty(www.error)) {
-			string CSVText = new StringBuilder(www.error).ToString();
-			throw new Exception(CSVText);
+			string errorText = new StringBuilder(www.error).ToString();
+			throw new Exception(errorText);
 		}
 		LuaWWWST thistask = workList[workindex];
 		thistask.sb = new StringBuilder(www.text);
@@ -84,7 +84,7 @@ public class LuaSystem : MonoBehaviour{
 	}
 
 	static UniLua.ILuaState lua = null;
-	void ChangeWorld() {
+	void OnLuaLoaded() {
 		// Needs buildin.lua to have defined Buildin_ChannelID; otherwise the cast fails.
 		PlayerInfo.ChannelID = (int)ToGlobalObject("Buildin_ChannelID", typeof(int));
 		StartToMenu.isLUAloaded = true;
@@ -98,7 +98,7 @@ public class LuaSystem : MonoBehaviour{
 		DoLuaFile("lua/main.lua");
 		DoLuaFile("lua/config.lua");
 		DoLuaFile("lua/function.lua");
-		StartCoroutine(WaitDoneAndGo(ChangeWorld ));
+		StartCoroutine(WaitDoneAndGo(OnLuaLoaded ));
 	}
 
 	public static void DoString(string codestring) {
