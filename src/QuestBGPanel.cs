@@ -44,18 +44,18 @@ public class QuestBGPanel : MonoBehaviour
         QFinish.SetActive(isFinish);
 
 
-        bool isFinish2 = false;
+        bool isAchFinish = false;
 
         //主线
         for (int i = 0; i < AchievementMain.datalist.Count; i++)
         {
             AchievementData data = AchievementMain.datalist[i];
-            if (!isFinish2 && data.Status == AchievementStatus.已完成)
+            if (!isAchFinish && data.Status == AchievementStatus.已完成)
             {
-                isFinish2 = true;
+                isAchFinish = true;
                 break;
             }
         }
-        CFinish.SetActive(isFinish2);
+        CFinish.SetActive(isAchFinish);
     }
 }

@@ -72,7 +72,7 @@ public class QuestPanel : MonoBehaviour
         }
         // Sorted by SortFlg ascending; List.Sort is not stable, so entries with the same flag may
         // swap places.
-        list.Sort(hz);
+        list.Sort(CompareSortFlg);
         for (int i = 0; i < list.Count; i++)
         {
             QuestItem item = (QuestItem)Instantiate(QuestItemPre);
@@ -89,7 +89,7 @@ public class QuestPanel : MonoBehaviour
             itemList.Add(item);
         }
     }
-    private static Comparison<AchievementData> hz = new Comparison<AchievementData>((AchievementData a, AchievementData b) =>
+    private static Comparison<AchievementData> CompareSortFlg = new Comparison<AchievementData>((AchievementData a, AchievementData b) =>
     {
         int f = a.SortFlg;
         int s = b.SortFlg;
