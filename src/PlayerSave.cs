@@ -472,7 +472,7 @@ public class PlayerSave : MonoBehaviour
         {
             PlayerInfo.Prop.petList.Clear();
         }
-        int c = (int)Load("pt", (int)0);
+        int c = (int)Load("pt", 0);
         for (int i = 0; i < c; i++)
         {
             PetSaveStruct pop = new PetSaveStruct();
