@@ -88,7 +88,7 @@ public class StartToMenu : MonoBehaviour
                 {
                     // Guards against loading the menu twice, because Update keeps running until
                     // the scene changes.
-                    if (!to)
+                    if (!isMenuLoading)
                     {
                         // Dates compare by calendar day, so the 30-point login bonus is granted at
                         // most once per local day.
@@ -109,11 +109,11 @@ public class StartToMenu : MonoBehaviour
     {
         kaichang.gameObject.SetActive(true);
     }
-    bool to = false;
+    bool isMenuLoading = false;
     public static bool isLUAloaded = false;
     public void toMenu()
     {
-        to = true;
+        isMenuLoading = true;
         UITongyong.Instance.menuState = MenuManage.MenuState.Start;
         UITongyong.Instance.UILoadding.Show();
         StartCoroutine(LoadMenuAsync());
