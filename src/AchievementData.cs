@@ -119,31 +119,31 @@ public class AchievementData
 	{
 		get
 		{
-			AchievementStatus asta;
+			AchievementStatus status;
 			// The claimed check comes first, so a claimed entry reports claimed even when
 			// inactive.
 			if(flagsGifted[index])
-				asta = AchievementStatus.已领取;
+				status = AchievementStatus.已领取;
 			else if(!IsActive)
-				asta = AchievementStatus.未开启;
+				status = AchievementStatus.未开启;
 			else if(flagsFinished[index])
-				asta = AchievementStatus.已完成;
+				status = AchievementStatus.已完成;
 			else if(AchievementCondition.IsConditionPass(condition, myfinished))
-				asta = AchievementStatus.已完成;
+				status = AchievementStatus.已完成;
 			else
-				asta = AchievementStatus.未完成;
+				status = AchievementStatus.未完成;
 			
-			if(asta == AchievementStatus.已领取)
+			if(status == AchievementStatus.已领取)
 			{
 				FinishCountPlus();
 				GiftCountPlus();
 			}
-			else if(asta == AchievementStatus.已完成)
+			else if(status == AchievementStatus.已完成)
 			{
 				FinishCountPlus();
 			}
 			
-			return asta;
+			return status;
 		}
 	}
 	
