@@ -475,14 +475,14 @@ public class PlayerSave : MonoBehaviour
         int c = (int)Load("pt", 0);
         for (int i = 0; i < c; i++)
         {
-            PetSaveStruct pop = new PetSaveStruct();
-            pop.petid = (int)Load("pt:" + i + ".id", pop.petid);
-            pop.guid = (Guid)Load("pt:" + i + ".gu", pop.guid);
-            pop.lastAddGift = (long)Load("pt:" + i + ".lg", pop.lastAddGift);
+            PetSaveStruct pet = new PetSaveStruct();
+            pet.petid = (int)Load("pt:" + i + ".id", pet.petid);
+            pet.guid = (Guid)Load("pt:" + i + ".gu", pet.guid);
+            pet.lastAddGift = (long)Load("pt:" + i + ".lg", pet.lastAddGift);
             //先保存，如果有重复KEY的，才被放弃
-            if (!PlayerInfo.Prop.petList.ContainsKey(pop.guid))
+            if (!PlayerInfo.Prop.petList.ContainsKey(pet.guid))
             {
-                PlayerInfo.Prop.petList.Add(pop.guid, pop);
+                PlayerInfo.Prop.petList.Add(pet.guid, pet);
             }
             else
             {
