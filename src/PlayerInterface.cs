@@ -57,7 +57,7 @@ public static class PlayerInterface
 		QuestMain.OnGameEnd();
 		AchievementMain.OnGameEnd();
 
-		QuestMain.AddEventAch(Achievement_AchType.飞行游戏最多次数, (double)1);
+		QuestMain.AddEventAch(Achievement_AchType.飞行游戏最多次数, 1);
 
 		// 加入统计
 		{
@@ -429,7 +429,7 @@ public static class PlayerInterface
 			case GoodList.GoodType.AddItemSpawnChance:
 				AddBuyGood(goodsData.index, 1);
 				AddJiFen(5);
-				AchievementMain.SetEventAch(Achievement_AchType.购买次数, (double)1);
+				AchievementMain.SetEventAch(Achievement_AchType.购买次数, 1);
 				break;
 
 			case GoodList.GoodType.AddCharaceter:
